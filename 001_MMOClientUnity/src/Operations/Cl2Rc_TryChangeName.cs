@@ -1,0 +1,37 @@
+using MMO.Client.Unity.Reseption;
+using MMO.Common;
+using MMO.Common.Operations;
+using System;
+
+namespace MMO.Client.Unity.Operations
+{
+  public class Cl2Rc_TryChangeName : MMO.Common.Operations.Cl2Rc_TryChangeName
+  {
+    public static Cl2Rc_TryChangeName.Handler SendRequest(
+      Rc rc,
+      string name,
+      Action<IOperationHandler, EOpRet> callback = null)
+    {
+      Cl2Rc_TryChangeName.Handler h = new Cl2Rc_TryChangeName.Handler(rc);
+      h.Request.m_name = name;
+      rc.RequestOperation(EType.Cl2Rc_TryChangeName, h, callback, true);
+      return h;
+    }
+
+    public class Handler : ClBaseOperationHandler<Request, Response>
+    {
+      private Rc m_rc;
+
+      public Handler(Rc rc)
+        : base(new Request(), new Response())
+      {
+        this.m_rc = rc;
+      }
+
+      public override EOpRet OnStart()
+      {
+        return EOpRet.Success;
+      }
+    }
+  }
+}

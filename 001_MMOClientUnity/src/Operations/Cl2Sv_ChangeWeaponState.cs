@@ -1,0 +1,41 @@
+using System;
+using MMO.Common;
+using MMO.Common.Operations;
+
+namespace MMO.Client.Unity.Operations
+{
+    /// <inheritdoc />
+	public class Cl2Sv_ChangeWeaponState : global::MMO.Common.Operations.Cl2Sv_ChangeWeaponState
+	{
+		/// <summary>
+		/// Sends the request
+		/// </summary>
+		/// <param name="game">The client instance</param>
+		public static Handler SendRequest(NetGame game , int weaponId, byte slotId, EWeaponState state,
+			Action<IOperationHandler, EOpRet> callback = null)
+		{
+			var requestHandler = new Handler(game);
+			requestHandler.Request.m_weaponId = weaponId; 
+			requestHandler.Request.m_slotId = slotId; 
+			requestHandler.Request.m_state = (byte)state; 
+			game.RequestOperation((EType)34, requestHandler, callback, true);
+
+			return requestHandler;
+		}
+
+		/// <inheritdoc />
+		public class Handler : ClBaseOperationHandler<Request, Response>
+		{
+			private NetGame m_game;
+			public Handler(NetGame game) : base(new Request(), new Response())
+			{
+				this.m_game = game;
+			}
+
+			public override EOpRet OnStart()
+			{
+				return EOpRet.Success;
+			}
+		}
+	}
+}

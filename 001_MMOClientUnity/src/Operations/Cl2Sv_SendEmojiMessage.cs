@@ -1,0 +1,39 @@
+using System;
+using MMO.Common;
+using MMO.Common.Operations;
+
+namespace MMO.Client.Unity.Operations
+{
+    /// <inheritdoc />
+	public class Cl2Sv_SendEmojiMessage : global::MMO.Common.Operations.Cl2Sv_SendEmojiMessage
+	{
+		/// <summary>
+		/// Sends the request
+		/// </summary>
+		/// <param name="game">The client instance</param>
+		public static Handler SendRequest(NetGame game , string emoji,
+			Action<IOperationHandler, EOpRet> callback = null)
+		{
+			var requestHandler = new Handler(game);
+			requestHandler.Request.m_emoji = emoji; 
+			game.RequestOperation((EType)38, requestHandler, callback, true);
+
+			return requestHandler;
+		}
+
+		/// <inheritdoc />
+		public class Handler : ClBaseOperationHandler<Request, Response>
+		{
+			private NetGame m_game;
+			public Handler(NetGame game) : base(new Request(), new Response())
+			{
+				this.m_game = game;
+			}
+
+			public override EOpRet OnStart()
+			{
+				return EOpRet.Success;
+			}
+		}
+	}
+}

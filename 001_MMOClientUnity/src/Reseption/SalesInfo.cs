@@ -1,0 +1,8 @@
+namespace MMO.Client.Unity.Reseption
+{
+    public class SalesInfo
+    {
+        public string token;
+        public int vehicleId;
+    }
+}

@@ -1,0 +1,70 @@
+using MMO.Client.Unity.World.Objects;
+using MMO.Common.World.SceneObjectTypes;
+using MMO.Common;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace MMO.Client.Unity.World.Rules
+{
+    public class Domination : SceneRules
+    {
+        [SynchProperty]
+        public float spawnDelay;
+        public override float GetSpawnDelay()
+        {
+            return spawnDelay;
+        }
+
+        [SynchProperty]
+        public int scoreTeam1;
+        [SynchProperty]
+        public int scoreTeam2;
+        [SynchProperty]
+        public int maxScore;
+
+
+        public override void HandleEvent(int iEventId, Hashtable param)
+        {
+            switch (iEventId)
+            {
+                case (int)EEvent.KILL:
+                    NetGame.Instance.GameListener.ShowKillInfo(
+                        NetGame.Instance,
+                        param["killer"] as string,
+                        param["target"] as string);
+
+                    break;
+                case (int)EEvent.DOMINATION_SWITCH_POINT:
+                    NetGame.Instance.GameListener.OnGameRulerEvent(NetGame.Instance, iEventId, param);
+                    break;
+            }
+        }
+
+        public override void OnGameEnd(MMO.Common.NetData.GameEnd data)
+        {
+            List<PlayerInfo> infos = new List<PlayerInfo>();
+            foreach (int key in data.m_arAddGolds.Keys)
+            {
+                
+                int avatarItemId = (key as int?).Value;
+                Item avatarItem;
+                if (NetGame.Instance.TryGetItem(EItemType.AVATAR, avatarItemId, out avatarItem))
+                {
+                    PlayerInfo info = new PlayerInfo();
+                    info.AvatarId = avatarItem.Id;
+                    info.Kills = (data.m_arKills[avatarItemId] as int?).Value;
+                    info.Deads = (data.m_arDeath[avatarItemId] as int?).Value;
+                    info.Golds = (data.m_arAddGolds[avatarItemId] as int?).Value;
+                    info.Xp = (data.m_arXp[avatarItemId] as int?).Value;
+                    info.Name = avatarItem.Property[ItemPropertiesName.Name] as string;
+                    info.Team = avatarItem.Team;
+                    infos.Add(info);
+                }
+            }
+
+            NetGame.Instance.GameListener.OnGameEnd(data.m_iWinnerTeamId, infos);
+
+        }
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace Salar
+{
+    namespace Bois
+    {
+
+    }
+
+} 
