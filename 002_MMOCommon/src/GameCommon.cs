@@ -48,6 +48,14 @@ namespace MMO.Common
         CLOSE_CONNECT,
     }
 
+    /// <summary>
+    /// -1 means the item's properties have not come yet.
+    /// </summary>
+    public enum EItemRevisions
+    {
+        INVALID_REVISION = -1
+    }
+
     public enum ERewardType
     {
         eGAME_RESULT = 0,

@@ -20,14 +20,14 @@ namespace MMO.Common.Mathv
         {
             if (val > 0)
                 return ((float)val) / 127.0f;
-            return ((float)val) / -128.0f;
+            return ((float)val) / 128.0f;
         }
 
-        public static sbyte PackSByte(float val)
+        public static sbyte PackSByte(this float val)
         {
             if (val > 0.0f)
                 return (sbyte)((float)val * 127.0f);
-            return (sbyte)((float)val * -128.0f);
+            return (sbyte)((float)val * 128.0f);
         }
     }
 }

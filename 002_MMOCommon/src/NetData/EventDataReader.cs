@@ -58,7 +58,8 @@ namespace MMO.Common.NetData
 
             EDataType type = (EDataType)(eventType);
             var handler = eventDb.Instance(type);
-            handler.Data = (EventDataReader)EventDataReader.From(arData, eventType);
+            if (handler != null)
+                handler.Data = (EventDataReader)EventDataReader.From(arData, eventType);
             return handler;
         }
     }

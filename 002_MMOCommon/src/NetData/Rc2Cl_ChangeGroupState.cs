@@ -12,7 +12,7 @@ namespace MMO.Common.NetData
         }
 
         public Rc2Cl_ChangeGroupState()
-            : this(0, EGroupStateCommand.SetNoGroup, "")
+            : this(0, EGroupStateCommand.eDELETE_GROUP, "")
         {}
 
         public Rc2Cl_ChangeGroupState(int accId, EGroupStateCommand eState, string strName)

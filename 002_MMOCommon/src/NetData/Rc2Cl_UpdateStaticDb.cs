@@ -1,5 +1,3 @@
-using MMO.Common.StaticData;
-
 namespace MMO.Common.NetData
 {
     public class Rc2Cl_UpdateStaticDb : Data

@@ -22,6 +22,7 @@ namespace MMO.Common.World.Hex
         public Cell(MMO.Common.Mathv.Vec3 vPos, float fH, float fV, int x, int y, ECellType type)
         {
             Center = vPos;
+            WorldPos = vPos;
 
             m_fHorizontal = fH;
             m_fVertival = fV;
@@ -62,7 +63,7 @@ namespace MMO.Common.World.Hex
         public int Width { get; private set; }
         public int Height { get; private set; }
         public float CellSize { get; private set; }
-        public MMO.Common.Mathv.Vec3 Pos { get; private set; }
+        public MMO.Common.Mathv.Vec3 Pos { get; private set; } = new MMO.Common.Mathv.Vec3();
 
         public ICell[,,] Cells
         {

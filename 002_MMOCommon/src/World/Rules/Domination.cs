@@ -14,6 +14,7 @@ namespace MMO.Common.World.Rules
         public enum EEvents
         {
             ON_KILL,
+            ON_SWITCH_POINT,
         }
     }
 }

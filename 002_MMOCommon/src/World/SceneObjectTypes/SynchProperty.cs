@@ -1,4 +1,3 @@
-using MMO.Common.Bois;
 using System;
 using System.Xml.Serialization;
 
