@@ -1,7 +1,6 @@
 using MMO.Common;
 using MMO.Common.NetData;
 using MMO.Common.Operations;
-using MMO.Common.Rpc;
 using System;
 
 namespace MMO.Client.Unity

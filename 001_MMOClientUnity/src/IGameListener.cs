@@ -26,6 +26,6 @@ namespace MMO.Client.Unity
         void OnGameRulesPropertyChanged(NetGame game, string name, object value);
         
         void OnPlaterGameResult(NetGame game, PlayerGameResult data);
-        void OnPlayerDamageInfo(Items.Item caster, StaticData.EChunks chunk);
+        void OnPlayerDamageInfo(Item caster, StaticData.EChunks chunk);
     }
 }

@@ -5,7 +5,6 @@ using MMO.Client.Unity.Operations;
 using MMO.Common;
 using MMO.Common.NetData;
 using MMO.Common.Operations;
-using MMO.Common.Rpc;
 using MMO.Common.World.Rules;
 using UnityEngine;
 

@@ -5,21 +5,16 @@ using System.Linq;
 using UnityEngine;
 
 using MMO.Client.Unity.World;
-using MMO.Client.Unity.Operations.GetInitialProperties;
-using MMO.DbProxy.StaticData;
+using StaticData;
 
 using ExitGames.Client.Photon;
 
 using MMO.Common;
 using MMO.Client.Unity.Reseption;
 using MMO.Client.Unity.GameStates;
-using MMO.Client.Unity.Properties;
-using MMO.Client.Unity.PostProcessEffect;
 
 
-using MMO.Client.Unity.Operations.finish;
 using MMO.Client.Unity.Items;
-using MMO.Client.Unity.Lobby;
 
 namespace MMO.Client.Unity
 {
@@ -29,7 +24,7 @@ namespace MMO.Client.Unity
 
         public string LastServer { get { return m_settings.ServerAddress; } }
 
-        public StaticData.Data Db { get { return MMO.DbProxy.StaticData.StaticDb.Instance; } }
+        public StaticData.Data Db { get { return MMO.DbProxy.StaticDb.Instance; } }
 
         /// <summary>
         /// Local player avatar
@@ -133,7 +128,7 @@ namespace MMO.Client.Unity
         MyItem m_avatar;
         public void OnEnterToWorld(int itemId, Vector3 vPos)
         {
-            m_avatar = new MyItem(itemId, EItemType.AVATAR, this);
+            m_avatar = new MyItem(itemId, EItemType.Avatar, this);
 
             m_avatar.AddVisibleInterestArea(0);
 
@@ -286,7 +281,7 @@ namespace MMO.Client.Unity
         {
             Item caster = null;
             if(data.casterItemId >= 0)
-                TryGetItem(EItemType.AVATAR, data.casterItemId, out caster);
+                TryGetItem(EItemType.Avatar, data.casterItemId, out caster);
 
             m_listener.OnPlayerDamageInfo(caster, (EChunks)data.chunkId);
         }

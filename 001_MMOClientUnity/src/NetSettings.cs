@@ -43,9 +43,9 @@ namespace MMO.Client.Unity
                 if (adresses.Length == 0)
                     return string.Empty;
                 if (Application.platform == RuntimePlatform.IPhonePlayer &&
-                    !IPAddressExtensions.IsIPv4MappedToIPv6(adresses[0]) && adresses[0].AddressFamily == AddressFamily.InterNetwork)
+                    !adresses[0].IsIPv4MappedToIPv6 && adresses[0].AddressFamily == AddressFamily.InterNetwork)
                 {
-                    IPAddress addressIPv6 = IPAddressExtensions.MapToIPv6(adresses[0]);
+                    IPAddress addressIPv6 = adresses[0].MapToIPv6();
                     if (addressIPv6.AddressFamily == AddressFamily.InterNetworkV6)
                     {
                         string returnToken = string.Format("[{0}]:{1}", addressIPv6.ToString(), int.Parse(address[1]));

@@ -39,7 +39,7 @@ namespace MMO.Client.Unity
             });
 
             Dictionary<byte, object> opParam = handler.GetRequest().To();
-            opParam[(byte)EOpFields.OPERATION_ID] = m_iNextOperationId;
+            opParam[(byte)OperationEnvData.OperationId] = m_iNextOperationId;
             return m_peer.OpCustom((byte)eType, opParam, bReliable);
         }
 
@@ -80,8 +80,8 @@ namespace MMO.Client.Unity
         public bool OnOperationResponsed(MMO.Common.Operations.EType eType, Dictionary<byte, object> data, ReturnCode returnCode)
         {
             int iOperationId = -1;
-            if (data.ContainsKey((byte)EOpFields.OPERATION_ID))
-                iOperationId = (int)data[(byte)EOpFields.OPERATION_ID];
+            if (data.ContainsKey((byte)OperationEnvData.OperationId))
+                iOperationId = (int)data[(byte)OperationEnvData.OperationId];
 
             // find last handler
             IOperationHandler handler = null;
@@ -104,13 +104,13 @@ namespace MMO.Client.Unity
             // process response
             using (handler)
             {
-                if (returnCode == ReturnCode.OK)
+                if (returnCode == ReturnCode.Ok)
                 {   // just start handler
                     EOpRet ret = handler.Start(data);
 
                     // process in more than one step
-                    if (ret == EOpRet.CONTINUE)
-                        while (ret == EOpRet.CONTINUE)
+                    if (ret == EOpRet.IN_PROGRESS)
+                        while (ret == EOpRet.IN_PROGRESS)
                             ret = handler.Update();
 
                     // finish receiving
@@ -122,7 +122,7 @@ namespace MMO.Client.Unity
                 {
                     handler.OnFauled(returnCode);
                     if (opData != null && opData.Value.m_finishCallback != null)
-                        opData.Value.m_finishCallback(handler, EOpRet.FAULTED);
+                        opData.Value.m_finishCallback(handler, EOpRet.FAULED);
                 }
             }
             return true;

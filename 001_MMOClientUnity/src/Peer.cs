@@ -38,6 +38,14 @@ namespace MMO.Client.Unity
 
     public class Peer : PhotonPeer
     {
+        /// <summary>
+        /// Photon custom type codes, free of the 99 and 118 that Vec4 and Vec3 take.
+        /// </summary>
+        private enum EDataType : byte
+        {
+            SItemInfo = 100,
+            SGameRoom = 101
+        }
     
         OperationsManager m_operationManager;
       

@@ -67,12 +67,12 @@ namespace MMO.Client.Unity.GameStates
 			
 			m_game.OpManager.UnRegister( EType.EnterToWorld  );
 			m_game.OpManager.UnRegister( EType.Move          );
-			m_game.OpManager.UnRegister( EType.Attack        );
+			m_game.OpManager.UnRegister( EType.TryAttack        );
 			m_game.OpManager.UnRegister( EType.LookToPoint   );
-			m_game.OpManager.UnRegister( EType.Explsoion     );
+			m_game.OpManager.UnRegister( EType.CreateExplosion     );
 			m_game.OpManager.UnRegister( EType.GetProperties );
 
-            m_game.OpManager.UnRegister(EType.PickUp);
+            m_game.OpManager.UnRegister(EType.TryPickUp);
             m_game.OpManager.UnRegister(EType.Cl2Sv_CheatsDetected);
 
             m_game.OpManager.UnRegister(EType.Cl2Sv_AiRequest);
@@ -237,7 +237,7 @@ namespace MMO.Client.Unity.GameStates
 			
 			switch( (EItemType)data.m_itemType )
 			{
-			case EItemType.EI_FOREIGN_ITEM:
+			case EItemType.Avatar:
 				item = new ForeignItem( data.m_itemId
 				                       , (EItemType)data.m_itemType
 				                       , m_game
@@ -245,11 +245,11 @@ namespace MMO.Client.Unity.GameStates
                                        , data.m_replication
 				                      );
 				break;
-			case EItemType.EI_BULLET:
+			case EItemType.Bullet:
 				item = new Bullet(data.m_itemId,(EItemType)data.m_itemType,m_game,data.m_avatarsItemId, data.m_replication);
 				break;
-			case EItemType.EI_WEAPON:
-                item = new Weapon(data.m_itemId, (EItemType)data.m_itemType, m_game, data.m_avatarsItemId, data.m_replication);
+			case EItemType.Weapon:
+                item = new Items.Weapon(data.m_itemId, (EItemType)data.m_itemType, m_game, data.m_avatarsItemId, data.m_replication);
                 break;
 			}
 			
@@ -263,7 +263,7 @@ namespace MMO.Client.Unity.GameStates
 			
 			item.AddSubscribedInterestArea( data.m_interestAreaId );
 			
-			if ( data.m_itemType == (int)EItemType.EI_FOREIGN_ITEM )
+			if ( data.m_itemType == (int)EItemType.Avatar )
 			{
 				item.GetProperties();
 			}
@@ -385,7 +385,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEventSv2Cl_ShowEmoji( Sv2Cl_ShowEmoji data )
 		{
 			Item item;
-			if ( m_game.TryGetItem( (EItemType)EItemType.EI_FOREIGN_ITEM, data.m_itemId, out item ) )
+			if ( m_game.TryGetItem( (EItemType)EItemType.Avatar, data.m_itemId, out item ) )
 			{
                 if (item.OnShowEmoji != null)
 				    item.OnShowEmoji( data.m_emoji );
@@ -395,7 +395,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_ItemJump(ItemJump data)
 		{
 			Item item;
-			if (m_game.TryGetItem((EItemType)EItemType.EI_FOREIGN_ITEM, data.m_itemId, out item))
+			if (m_game.TryGetItem((EItemType)EItemType.Avatar, data.m_itemId, out item))
 			{
                 if (item.onJump != null)
                     item.onJump();
@@ -410,7 +410,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_ItemChangeWeaponInSlot(ItemChangeWeaponInSlot data)
 		{
 			Item item;
-			if (m_game.TryGetItem((EItemType)EItemType.EI_FOREIGN_ITEM, data.m_itemId, out item))
+			if (m_game.TryGetItem((EItemType)EItemType.Avatar, data.m_itemId, out item))
 			{
 				item.ChangeWeaponInSlot(data);
 			}
@@ -419,7 +419,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_ItemWeaponChangeState(ItemWeaponChangeState data)
 		{
 			Item item;
-			if (m_game.TryGetItem((EItemType)EItemType.EI_FOREIGN_ITEM, data.m_itemId, out item))
+			if (m_game.TryGetItem((EItemType)EItemType.Avatar, data.m_itemId, out item))
 			{
 				item.ChangeWeaponState(data);
 			}

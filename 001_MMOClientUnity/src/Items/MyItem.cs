@@ -36,7 +36,7 @@ namespace MMO.Client.Unity.Items
 
         public override bool RequestMove(float movePower, float rotatePower, Vector3 pos)
         {
-            Move.SendRequest(Game, movePower, rotatePower, pos);
+            Operations.Move.SendRequest(Game, movePower, rotatePower, pos);
             return true;
         }
 

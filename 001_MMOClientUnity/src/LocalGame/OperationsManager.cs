@@ -42,7 +42,7 @@ namespace MMO.Client.Unity.LocalGame
 		
 		public Dictionary<byte, object> OnOperationRequested( EType eType, Dictionary<Byte, Object> data, out ReturnCode returnCode )
 		{
-			returnCode = ReturnCode.Fauled;
+			returnCode = ReturnCode.Fatal;
 			if ( m_arOperations.ContainsKey( eType ) == false )
 				return GetInvalidOperation( false, data );
 			
@@ -52,10 +52,10 @@ namespace MMO.Client.Unity.LocalGame
 				
 				returnCode = ReturnCode.InvalidOperationParameter;
 				
-				if ( ret == EOpRet.InvalidData )
+				if ( ret == EOpRet.FAULED )
 					return GetInvalidOperation( true, data );
 				
-				returnCode = ReturnCode.Success;
+				returnCode = ReturnCode.Ok;
 				
 				OperationData responseData = handler.GetResponse();
 				

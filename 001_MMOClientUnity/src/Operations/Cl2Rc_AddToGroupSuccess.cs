@@ -10,7 +10,7 @@ namespace MMO.Client.Unity.Operations {
  
 			handler.Request.m_id = iId;
  
-			rc.RequestOperation(EType.CL2RC_ADD_TO_GROUP_SUCC, handler, callback, true);
+			rc.RequestOperation(EType.Cl2Rc_AddToGroupSuccess, handler, callback, true);
  
 			return handler;
 		}
@@ -25,7 +25,7 @@ namespace MMO.Client.Unity.Operations {
 			}
  
 			public override EOpRet OnStart() {
-				return EOpRet.OK;
+				return EOpRet.SUCCESS;
 			}
  
 		}

@@ -25,7 +25,7 @@ namespace MMO.Client.Unity.Operations
                     m_rc.Money = Response.m_money;
                     m_rc.VipEndSecondsTime = Response.m_vipTimeEndSeconds;
                 }
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

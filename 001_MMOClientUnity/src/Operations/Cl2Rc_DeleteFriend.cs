@@ -33,7 +33,7 @@ namespace MMO.Client.Unity.Operations
                     }
                 }
 
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

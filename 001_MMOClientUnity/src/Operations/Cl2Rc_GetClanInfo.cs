@@ -26,7 +26,7 @@ namespace MMO.Client.Unity.Operations
                 {
                     m_rc.ClanInfo = Response;
                 }
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

@@ -31,7 +31,7 @@ namespace MMO.Client.Unity.Operations
                     info.ping = -1;
                     Rc.Instance.GameServers.Add(info);
                 }
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

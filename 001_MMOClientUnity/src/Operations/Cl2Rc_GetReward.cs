@@ -47,7 +47,7 @@ namespace MMO.Client.Unity.Operations
                     }
                 }
 
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

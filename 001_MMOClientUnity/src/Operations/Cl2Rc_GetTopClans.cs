@@ -23,7 +23,7 @@ namespace MMO.Client.Unity.Operations
             public override EOpRet OnStart()
             {
                 Rc.Instance.TopClans = Response.m_clans;
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

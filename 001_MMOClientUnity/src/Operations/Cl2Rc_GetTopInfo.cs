@@ -45,7 +45,7 @@ namespace MMO.Client.Unity.Operations
                 Rc.Instance.Top5Info.Top5[4] = new TopPlayersItem(Response.m_topName5, 5, Response.m_topXp5);
 
                 Rc.Instance.Top5Info.Inited = true;
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
             }
         }
 

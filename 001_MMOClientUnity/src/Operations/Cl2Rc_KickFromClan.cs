@@ -37,7 +37,7 @@ namespace MMO.Client.Unity.Operations
           this.m_rc.ClanId = -1;
           this.m_rc.ClanInfo = null;
         }
-        return EOpRet.Success;
+        return EOpRet.SUCCESS;
       }
     }
   }

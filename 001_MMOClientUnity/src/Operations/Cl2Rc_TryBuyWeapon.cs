@@ -48,7 +48,7 @@ namespace MMO.Client.Unity.Operations
           this.m_rc.Golds = this.Response.m_golds;
           this.m_rc.Money = this.Response.m_money;
         }
-        return EOpRet.Success;
+        return EOpRet.SUCCESS;
       }
     }
   }

@@ -50,9 +50,9 @@ namespace MMO.Client.Unity.Operations
             }
           }
           Rc.Instance.ActiveUpgrade = null;
-          return EOpRet.Success;
+          return EOpRet.SUCCESS;
         }
-        return EOpRet.Success;
+        return EOpRet.SUCCESS;
       }
     }
   }

@@ -41,7 +41,7 @@ namespace MMO.Client.Unity.Operations
           if (this.m_rc.OnReciveOtherAcc != null)
             this.m_rc.OnReciveOtherAcc(d);
         }
-        return EOpRet.Success;
+        return EOpRet.SUCCESS;
       }
     }
   }

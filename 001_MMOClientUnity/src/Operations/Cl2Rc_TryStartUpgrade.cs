@@ -51,19 +51,19 @@ namespace MMO.Client.Unity.Operations
               Rc.Instance.ActiveUpgrade.ResponceTime = Time.time;
               switch (Rc.Instance.ActiveUpgrade.UpgradeType)
               {
-                case EUpgradeType.UpgradeTower:
+                case EUpgradeType.eTOWER:
                   obj.upgrade_tower.Value = -this.Response.m_upgradeLevel;
                   break;
-                case EUpgradeType.UpgradeGun:
+                case EUpgradeType.eCANNON:
                   obj.upgrade_gun.Value = -this.Response.m_upgradeLevel;
                   break;
-                case EUpgradeType.UpgradeArmor:
+                case EUpgradeType.eARMOR:
                   obj.upgrade_armor.Value = -this.Response.m_upgradeLevel;
                   break;
-                case EUpgradeType.UpgradeTrack:
+                case EUpgradeType.eTRACK:
                   obj.upgrade_track.Value = -this.Response.m_upgradeLevel;
                   break;
-                case EUpgradeType.UpgradeEngine:
+                case EUpgradeType.eENGINE:
                   obj.upgrade_engine.Value = -this.Response.m_upgradeLevel;
                   break;
               }
@@ -71,7 +71,7 @@ namespace MMO.Client.Unity.Operations
             }
           }
         }
-        return EOpRet.Success;
+        return EOpRet.SUCCESS;
       }
     }
   }

@@ -60,7 +60,7 @@ namespace MMO.Client.Unity.Operations
                     m_rc.Money = Response.m_iMoney;
                 }
 
-				return EOpRet.Success;
+				return EOpRet.SUCCESS;
 			}
 		}
 	}

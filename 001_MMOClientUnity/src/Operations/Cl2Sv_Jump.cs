@@ -31,7 +31,7 @@ namespace MMO.Client.Unity.Operations
 
 			public override EOpRet OnStart()
 			{
-				return EOpRet.Success;
+				return EOpRet.SUCCESS;
 			}
 		}
 	}

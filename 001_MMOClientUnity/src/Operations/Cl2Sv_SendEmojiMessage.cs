@@ -32,7 +32,7 @@ namespace MMO.Client.Unity.Operations
 
 			public override EOpRet OnStart()
 			{
-				return EOpRet.Success;
+				return EOpRet.SUCCESS;
 			}
 		}
 	}

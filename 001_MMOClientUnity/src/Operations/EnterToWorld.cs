@@ -44,7 +44,7 @@ namespace MMO.Client.Unity.Operations
                 Vector3 vPos = new Vector3(Response.m_fPositionX, Response.m_fPositionY, Response.m_fPositionZ);
                 m_game.OnEnterToWorld(Response.m_itemId, vPos);
 
-                return EOpRet.Success;
+                return EOpRet.SUCCESS;
 			}
 		}
 	}

@@ -31,7 +31,7 @@ namespace MMO.Client.Unity.Operations
 
             public override MMO.Common.EOpRet OnStart()
             {
-                if (Response.m_eLoginType == ELoginType.eLoginType_Success)
+                if (Response.m_eLoginType >= ELoginType.eNORMAL)
                 {
 
                     m_rc.AccountId = Response.m_iAccontId;
@@ -74,7 +74,7 @@ namespace MMO.Client.Unity.Operations
                     }
                     m_rc.Listener.OnLogining(Response.m_iAccontId, Response.m_strConnectionToken);
                 }
-                return MMO.Common.EOpRet.Ok;
+                return MMO.Common.EOpRet.SUCCESS;
             }
         }
     }

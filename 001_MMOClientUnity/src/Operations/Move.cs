@@ -27,7 +27,7 @@ namespace MMO.Client.Unity.Operations
 
             public override MMO.Common.EOpRet OnStart()
             {   
-                return MMO.Common.EOpRet.Ok;
+                return MMO.Common.EOpRet.SUCCESS;
             }
         }
     }

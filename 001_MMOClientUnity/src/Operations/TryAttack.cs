@@ -36,9 +36,9 @@ namespace MMO.Client.Unity.Operations
             {   
                 if (!Response.m_bSuccess)
                 {
-                    return MMO.Common.EOpRet.Skip;
+                    return MMO.Common.EOpRet.FAULED;
                 }
-                return MMO.Common.EOpRet.Ok;
+                return MMO.Common.EOpRet.SUCCESS;
             }
         }
     }

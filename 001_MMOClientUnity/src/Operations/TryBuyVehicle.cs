@@ -45,7 +45,7 @@ namespace MMO.Client.Unity.Operations
                     m_rc.Golds = Response.m_iGolds;
                     m_rc.Money = Response.m_iMoney;
                 }
-                return MMO.Common.EOpRet.Ok;
+                return MMO.Common.EOpRet.SUCCESS;
             }
         }
     }

@@ -22,7 +22,7 @@ namespace MMO.Client.Unity.Reseption
             var eCommand = (EGroupStateCommand)data.m_state;
             switch(eCommand)
             {
-                case EGroupStateCommand.PLAYER_JOIN_IN_GROUP:
+                case EGroupStateCommand.eADD_MEMBER:
                     {
                         for (int i = 0; i < m_arMembers.Length; i++)
                         {
@@ -34,7 +34,7 @@ namespace MMO.Client.Unity.Reseption
                         }
                     }break;
 
-                case EGroupStateCommand.PLAYER_QUIT_GROUP:
+                case EGroupStateCommand.eREMOVE_MEMBER:
                     {
                         for (int i = 0; i < m_arMembers.Length; i++)
                         {
@@ -46,7 +46,7 @@ namespace MMO.Client.Unity.Reseption
                         }
                     }break;
 
-                case EGroupStateCommand.PLAYER_READY:
+                case EGroupStateCommand.eREADY:
                     {
                         for (int i = 0; i < m_arMembers.Length; i++)
                         {
@@ -58,7 +58,7 @@ namespace MMO.Client.Unity.Reseption
                         }
                     } break;
 
-                case EGroupStateCommand.PLAYER_UNREADY:
+                case EGroupStateCommand.eNOT_READY:
                     {
                         for (int i = 0; i < m_arMembers.Length; i++)
                         {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using MMO.Common;
 using MMO.Common.NetData;
+using MMO.DbProxy;
 using UnityEngine;
 
 namespace MMO.Client.Unity.Reseption
@@ -387,40 +388,40 @@ namespace MMO.Client.Unity.Reseption
         {
             switch (type)
             {
-                case EDataType.T_RC2CL_JOIN_GAME:
+                case EDataType.Rc2Cl_JoinGame:
                     return new EventHandler<Common.NetData.Rc2Cl_JoinGame>(OnEvent_Rc2Cl_JoinGame);
 
-                case EDataType.T_RC2CL_START_SALE:
+                case EDataType.Rc2Cl_StartSale:
                     return new EventHandler<Common.NetData.Rc2Cl_StartSale>(OnEvent_Rc2Cl_StartSale);
 
-                case EDataType.T_RC2CL_CHAT_MESSAGE:
+                case EDataType.Rc2Cl_ChatMessage:
                     return new EventHandler<Common.NetData.Rc2Cl_ChatMessage>(OnEvent_Rc2Cl_ChatMessage);
 
-                case EDataType.T_RC2CL_FRIEND_REQUEST:
+                case EDataType.Rc2Cl_AddFriendRequest:
                     return new EventHandler<Common.NetData.Rc2Cl_AddFriendRequest>(OnEvent_Rc2Cl_AddFriendRequest);
 
-                case EDataType.T_RC2CL_CHANGE_FRIEND_STATE:
+                case EDataType.Rc2Cl_ChangeFriendState:
                     return new EventHandler<Common.NetData.Rc2Cl_ChangeFriendState>(OnEvent_Rc2Cl_ChangeFriendState);
 
-                case EDataType.T_RC2CL_CHANGE_GROUP_STATE:
+                case EDataType.Rc2Cl_ChangeGroupState:
                     return new EventHandler<Common.NetData.Rc2Cl_ChangeGroupState>(OnEvent_Rc2Cl_ChangeGroupState);
 
-                case EDataType.T_RC2CL_GROUP_REQUEST:
+                case EDataType.Rc2Cl_GroupRequest:
                     return new EventHandler<Common.NetData.Rc2Cl_GroupRequest>(OnEvent_Rc2Cl_GroupRequest);
 
-                case EDataType.T_RC2CL_CHANGE_ITEM_UPGRADE:
+                case EDataType.Rc2Cl_ChangeItemUpgrade:
                     return new EventHandler<Common.NetData.Rc2Cl_ChangeItemUpgrade>(OnEvent_Rc2Cl_ChangeItemUpgrade);
 
-                case EDataType.T_RC2CL_HAVE_REWARD:
+                case EDataType.Rc2Cl_HaveReward:
                     return new EventHandler<Common.NetData.Rc2Cl_HaveReward>(OnEvent_Rc2Cl_HaveReward);
 
-                case EDataType.T_RC2CL_UPDATE_STATIC_DB:
+                case EDataType.Rc2Cl_UpdateStaticDb:
                     return new EventHandler<Rc2Cl_UpdateStaticDb>(OnEvent_Rc2Cl_UpdateStaticDb);
 
-                case EDataType.T_RC2CL_QUESTION_TASK:
+                case EDataType.Rc2Cl_QuestionTask:
                     return new EventHandler<Rc2Cl_QuestionTask>(OnEvent_Rc2Cl_QuestionTask);
 
-                case EDataType.T_RC2CL_UPDATE_CLAN_INFO:
+                case EDataType.Rc2Cl_UpdateClanInfo:
                     return new EventHandler<Rc2Cl_UpdateClanInfo>(OnEvent_Rc2Cl_UpdateClanInfo);
             }
             return null;

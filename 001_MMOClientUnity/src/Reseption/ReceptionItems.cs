@@ -75,7 +75,7 @@ namespace MMO.Client.Unity.Reseption
 
         void OnReciveData(Common.IOperationHandler handler, Common.EOpRet opRet)
         {
-            if (opRet == Common.EOpRet.OK && onUpdateData != null)
+            if (opRet == Common.EOpRet.SUCCESS && onUpdateData != null)
                 onUpdateData();
         }
     }

@@ -1,9 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnityEngine.Networking;
 
-namespace Utils
+namespace MMO.Client.Unity.Utils
 {
 	public class ObjectInPool : MonoBehaviour
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Utils
+namespace MMO.Client.Unity.Utils
 {
 	public class WPtr<T> : WeakReference
 	{

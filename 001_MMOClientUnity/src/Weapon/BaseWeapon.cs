@@ -1,6 +1,7 @@
 using MMO.Client.Unity.Operations;
 using MMO.Common;
 using MMO.Common.Operations;
+using MMO.DbProxy;
 using UnityEngine;
 
 namespace MMO.Client.Unity.Weapon
@@ -67,7 +68,7 @@ namespace MMO.Client.Unity.Weapon
 
         public virtual bool TryAttack(Vector3 vFrom, Vector3 vTo, int slotId, bool sendAttackToServer = true, int itemTargetId = -1, int chunkId=0)
         {
-            if (State == EWeaponState.REALOADING
+            if (State == EWeaponState.RELOAD
                 && ((Time.time - m_fStartReloadTime) < ReloadTime))
             {
                 return false;
@@ -116,13 +117,13 @@ namespace MMO.Client.Unity.Weapon
             var oldState = State;
             this.State = state;
 
-            if (State == EWeaponState.REALOADING)
+            if (State == EWeaponState.RELOAD)
             {
                 m_fStartReloadTime = Time.time;
             }
 
-            if (oldState == EWeaponState.REALOADING
-                && state == EWeaponState.READY)
+            if (oldState == EWeaponState.RELOAD
+                && state == EWeaponState.IDLE)
             {
                 if (m_storageBulletsCount >= MaxBulletsCount)
                 {

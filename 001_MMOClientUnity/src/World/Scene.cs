@@ -104,7 +104,7 @@ namespace MMO.Client.Unity.World
             foreach (int itemId in data.m_objects)
             {
                 Item item;
-                if (NetGame.Instance.TryGetItem(EItemType.AVATAR, itemId, out item))
+                if (NetGame.Instance.TryGetItem(EItemType.Avatar, itemId, out item))
                 {
                     if (!m_arInteractor2Item.ContainsKey(data.m_instanceId))
                     {

@@ -2,7 +2,6 @@ using ExitGames.Client.Photon;
 using MMO.Common;
 using MMO.Common.Operations;
 using MMO.Common.Utils;
-using MMO.Common.World.Objects;
 using MMO.DbProxy;
 
 namespace MMO.Client.Unity.LocalGame.RC
@@ -54,7 +53,7 @@ namespace MMO.Client.Unity.LocalGame.RC
                             Response.m_bSuccess = true;
                             Response.m_iGolds = Peer.m_gold;
                             Response.m_iMoney = Peer.m_money;
-                            return EOpRet.RET_OK;
+                            return EOpRet.SUCCESS;
                         }
 
                         if (Request.m_iGolds == 7500 && Peer.m_money >= 650)
@@ -67,7 +66,7 @@ namespace MMO.Client.Unity.LocalGame.RC
                             Response.m_bSuccess = true;
                             Response.m_iGolds = Peer.m_gold;
                             Response.m_iMoney = Peer.m_money;
-                            return EOpRet.RET_OK;
+                            return EOpRet.SUCCESS;
                         }
 
                         if (Request.m_iGolds == 25000 && Peer.m_money >= 2000)
@@ -80,7 +79,7 @@ namespace MMO.Client.Unity.LocalGame.RC
                             Response.m_bSuccess = true;
                             Response.m_iGolds = Peer.m_gold;
                             Response.m_iMoney = Peer.m_money;
-                            return EOpRet.RET_OK;
+                            return EOpRet.SUCCESS;
                         }
 
                         if (Request.m_iGolds == 75000 && Peer.m_money >= 5400)
@@ -93,7 +92,7 @@ namespace MMO.Client.Unity.LocalGame.RC
                             Response.m_bSuccess = true;
                             Response.m_iGolds = Peer.m_gold;
                             Response.m_iMoney = Peer.m_money;
-                            return EOpRet.RET_OK;
+                            return EOpRet.SUCCESS;
                         }
 
                         if (Request.m_iGolds == 250000 && Peer.m_money >= 16500)
@@ -106,11 +105,11 @@ namespace MMO.Client.Unity.LocalGame.RC
                             Response.m_bSuccess = true;
                             Response.m_iGolds = Peer.m_gold;
                             Response.m_iMoney = Peer.m_money;
-                            return EOpRet.RET_OK;
+                            return EOpRet.SUCCESS;
                         }
 
                         Response.m_bSuccess = false;
-                        return EOpRet.RET_OK;
+                        return EOpRet.SUCCESS;
                     }
                         
 
@@ -158,13 +157,13 @@ namespace MMO.Client.Unity.LocalGame.RC
                         Response.m_iGolds = Peer.m_gold;
                         Response.m_iMoney = Peer.m_money;
 
-                        return EOpRet.RET_OK;
+                        return EOpRet.SUCCESS;
                     }
 
                     if (iMoney == 0)
                     {
                         Response.m_bSuccess = false;
-                        return EOpRet.RET_OK;
+                        return EOpRet.SUCCESS;
                     }
 
                     lock (m_transactionLock) // lock while money increasing
@@ -177,14 +176,14 @@ namespace MMO.Client.Unity.LocalGame.RC
                         Response.m_iMoney = Peer.m_money;
                     }
 
-                    return EOpRet.RET_OK;
+                    return EOpRet.SUCCESS;
                 }
                 catch (System.Exception)
                 {
                     Response.m_bSuccess = false;
                     Response.m_iGolds = Peer.m_gold;
                     Response.m_iMoney = Peer.m_money;
-                    return EOpRet.RET_OK;
+                    return EOpRet.SUCCESS;
                 }
             }
 

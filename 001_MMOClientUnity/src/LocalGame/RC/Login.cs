@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MMO.Common;
 using MMO.Common.Operations;
-using MMO.Common.World.Objects;
 using MMO.DbProxy;
 
 namespace MMO.Client.Unity.LocalGame.RC
@@ -36,7 +35,7 @@ namespace MMO.Client.Unity.LocalGame.RC
 
             public override EOpRet OnStart()
             {
-                Response.m_eLoginType = ELoginType.NEW_ACCOUNT;
+                Response.m_eLoginType = ELoginType.eNORMAL;
                 Response.m_iAccontId = 0;
                 Response.m_strConnectionToken = Peer.Token;
                 Response.m_iGolds = Peer.m_gold;
@@ -65,7 +64,7 @@ namespace MMO.Client.Unity.LocalGame.RC
 
                 Response.m_vehicles.Add(0, itemInfo);
 
-                return EOpRet.RET_OK;
+                return EOpRet.SUCCESS;
             }
         }
     }

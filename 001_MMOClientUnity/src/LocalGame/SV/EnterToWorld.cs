@@ -65,7 +65,7 @@ namespace MMO.Client.Unity.LocalGame.SV
 				
 				IS.m_interestAreaId				= 0;
 				IS.m_itemId						= 0;
-				IS.m_itemType					= (uint)EItemType.EI_FOREIGN_ITEM;
+				IS.m_itemType					= (byte)EItemType.Avatar;
 				IS.m_positionX					= 0;
 				IS.m_positionY					= 0;
 				IS.m_positionZ					= 0;
@@ -73,13 +73,13 @@ namespace MMO.Client.Unity.LocalGame.SV
 				IS.m_propertiesRevision			= (Int32)EItemRevisions.INVALID_REVISION;
                 IS.m_avatarsItemId              = 1;
                 IS.m_replication                = new ItemReplicationSnapshot();
-                IS.m_replication.m_state = (int)EItemStates.ALIVE;
+                IS.m_replication.m_state = (int)EItemStates.Idle;
 
                 Peer.SendEvent2Client( IS );
 
                 ItemProperties IP = new ItemProperties();
                 IP.m_itemId                     = 0;
-                IP.m_itemType = (int)EItemType.EI_FOREIGN_ITEM;
+                IP.m_itemType = (int)EItemType.Avatar;
                 IP.m_revisionId                 = 0;
                 IP.m_properties                 = new ItemCustomProperties();
                 IP.m_properties.SetInt("vehicleId", 0);
@@ -101,7 +101,7 @@ namespace MMO.Client.Unity.LocalGame.SV
                 IP.m_properties.SetInt("arm_b.max", 0);
 
                 Peer.SendEvent2Client(IP);
-				return EOpRet.Success;
+				return EOpRet.SUCCESS;
 			}
 			#endregion
 

@@ -1,5 +1,6 @@
 using System.Collections;
 using MMO.Common.World;
+using SceneObjectTypes = MMO.Common.World.SceneObjectTypes;
 
 using UnityEngine;
 

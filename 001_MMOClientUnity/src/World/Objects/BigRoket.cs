@@ -1,4 +1,5 @@
 using MMO.Common.World;
+using SceneObjectTypes = MMO.Common.World.SceneObjectTypes;
 using UnityEngine;
 
 namespace MMO.Client.Unity.World.Objects

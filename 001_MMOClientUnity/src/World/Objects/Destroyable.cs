@@ -1,6 +1,7 @@
 using System.Collections;
 using MMO.Common.Mathv;
 using MMO.Common.World;
+using SceneObjectTypes = MMO.Common.World.SceneObjectTypes;
 using UnityEngine;
 
 namespace MMO.Client.Unity.World.Objects

@@ -1,7 +1,5 @@
 using System;
-using MMO.Client.Unity.Graph;
 using MMO.Client.Unity.Utils;
-using MMO.Client.Unity.World.Settings;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -5,6 +5,7 @@ using System.Reflection;
 using MMO.Client.Unity.Items;
 using MMO.Common.Mathv;
 using MMO.Common.World;
+using SceneObjectTypes = MMO.Common.World.SceneObjectTypes;
 using UnityEngine;
 
 namespace MMO.Client.Unity.World.Objects
@@ -237,7 +238,7 @@ namespace MMO.Client.Unity.World.Objects
             foreach (FieldInfo finfo in this.GetType().GetFields())
             {
                 if (finfo.MemberType == MemberTypes.Field
-                    && Attribute.IsDefined(finfo, typeof(SceneObjectTypes.SynchProperty)))
+                    && Attribute.IsDefined(finfo, typeof(SceneObjectTypes.SynchPropertyAttribute)))
                 {
                     SOPropertyWrapper p = new SOPropertyWrapper();
                     p.name = finfo.Name;

@@ -1,4 +1,5 @@
 using MMO.Common.World;
+using SceneObjectTypes = MMO.Common.World.SceneObjectTypes;
 
 namespace MMO.Client.Unity.World.Objects
 {

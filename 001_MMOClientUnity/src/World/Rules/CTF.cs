@@ -21,7 +21,7 @@ namespace MMO.Client.Unity.World.Rules
 
         public override void HandleEvent(int iEventId, Hashtable param)
         {
-            if (iEventId == (int)EEvent.KILL)
+            if (iEventId == (int)MMO.Common.World.Rules.CTF.EEvents.ON_KILL)
             {
                 NetGame.Instance.GameListener.ShowKillInfo(
                     NetGame.Instance,
@@ -38,7 +38,7 @@ namespace MMO.Client.Unity.World.Rules
             foreach (int avatarItemId in data.m_arAddGolds.Keys)
             {
                 Item avatarItem;
-                if (NetGame.Instance.TryGetItem(EItemType.AVATAR, avatarItemId, out avatarItem))
+                if (NetGame.Instance.TryGetItem(EItemType.Avatar, avatarItemId, out avatarItem))
                 {
                     PlayerInfo info = new PlayerInfo();
                     info.AvatarId = avatarItem.Id;

@@ -27,14 +27,14 @@ namespace MMO.Client.Unity.World.Rules
         {
             switch (iEventId)
             {
-                case (int)EEvent.KILL:
+                case (int)MMO.Common.World.Rules.Domination.EEvents.ON_KILL:
                     NetGame.Instance.GameListener.ShowKillInfo(
                         NetGame.Instance,
                         param["killer"] as string,
                         param["target"] as string);
 
                     break;
-                case (int)EEvent.DOMINATION_SWITCH_POINT:
+                case (int)MMO.Common.World.Rules.Domination.EEvents.ON_SWITCH_POINT:
                     NetGame.Instance.GameListener.OnGameRulerEvent(NetGame.Instance, iEventId, param);
                     break;
             }
@@ -48,7 +48,7 @@ namespace MMO.Client.Unity.World.Rules
                 
                 int avatarItemId = (key as int?).Value;
                 Item avatarItem;
-                if (NetGame.Instance.TryGetItem(EItemType.AVATAR, avatarItemId, out avatarItem))
+                if (NetGame.Instance.TryGetItem(EItemType.Avatar, avatarItemId, out avatarItem))
                 {
                     PlayerInfo info = new PlayerInfo();
                     info.AvatarId = avatarItem.Id;

@@ -1,8 +1,5 @@
-using MMO.Common.World.ArenaModes;
 using MMO.Common.World.SceneObjectTypes;
-using MMO.Common.World.SceneObjects;
 using UnityEngine;
-using UnityEngine.AI;
 using MMO.Common.Operations;
 using System;
 using MMO.Common.World;

@@ -1,9 +1,6 @@
-using MMO.Common.World.ArenaModes;
 using MMO.Common.World.SceneObjectTypes;
-using MMO.Common.World.SceneObjects;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.AI;
 using MMO.Common.Operations;
 using System;
 using MMO.Client.Unity.World.Objects;
