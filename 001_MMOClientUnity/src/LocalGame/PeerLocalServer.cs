@@ -87,8 +87,10 @@ namespace MMO.Client.Unity.LocalGame
 				m_connetRequest = false;
 			}
 			
-			// request op
-			foreach ( LocalOperationData od in m_queue2Server )
+			// request op; a response handler may send a new request, which waits for the next call
+			LocalOperationData[] arRequests = m_queue2Server.ToArray();
+			m_queue2Server.Clear();
+			foreach ( LocalOperationData od in arRequests )
 			{
 				Common.ReturnCode rc;
                 var res =  m_server.InvokeOp( od, out rc );
@@ -98,8 +100,6 @@ namespace MMO.Client.Unity.LocalGame
 				                               , rc
 				                              );
 			}
-			
-			m_queue2Server.Clear();
 			
 			// events
 			foreach ( EventData evd in m_incommingEvents )

@@ -125,7 +125,7 @@ namespace MMO.Client.Unity.Utils
 
 	}
 
-	public class ObjectsPool
+	public class ObjectsPool : World.IPoolObjectsFactory
 	{
 		protected Transform m_parentForAll;
 		protected Dictionary<string, ObjectInPool> m_arPrefabs;
@@ -230,6 +230,14 @@ namespace MMO.Client.Unity.Utils
 			}
 
 			return Instantiate(prefab, vPos, qRol);
+		}
+
+		public ObjectInPool SpawnEffect(Transform prefab, Vector3 vPos, Quaternion qRol, float fNotUseTime)
+		{
+			ObjectInPool outObject = Instantiate(prefab.GetComponent<ObjectInPool>(), vPos, qRol);
+			if (outObject != null)
+				outObject.SetNoUse(fNotUseTime);
+			return outObject;
 		}
 
 		internal void OnNotUsed(ObjectInPool obj)
