@@ -34,9 +34,13 @@ namespace MMO.Client.Unity
 
         // Functions.
 
+        /// Access to the operations manager of the connection.
+        public OperationsManager OpManager { get { return m_peer.OpManager; } }
+
         public bool Connect(string address)
         {
-            return true;
+            m_peer = new Peer(this, ExitGames.Client.Photon.ConnectionProtocol.Udp, false);
+            return m_peer.Connect(address, "Robots.Sv");
         }
 
         /// Disconnects from the game server.
@@ -52,7 +56,7 @@ namespace MMO.Client.Unity
             if (m_peer == null)
                 return false;
 
-            return true;
+            return m_peer.OpManager.RequestOperation(eType, handler, finishCallback, bReliable);
         }
 
         /// Dispatch networking events.
@@ -74,6 +78,7 @@ namespace MMO.Client.Unity
         /// Handle a game server operation response.
         public void OnOperationResponse(ExitGames.Client.Photon.OperationResponse operationResponse)
         {
+            m_peer.OpManager.OnOperationResponsed((EType)operationResponse.OperationCode, operationResponse.Parameters, (ReturnCode)operationResponse.ReturnCode);
         }
 
         /// Called when the connection changes to/from the 'disconnected' state.

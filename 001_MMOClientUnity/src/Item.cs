@@ -255,14 +255,21 @@ namespace MMO.Client.Unity
 
         public bool AddSubscribedInterestArea(int cameraId)
         {
-            
+            if (m_subscribedInterestAreas.Contains(cameraId))
+                return false;
+
+            m_subscribedInterestAreas.Add(cameraId);
             return true;
         }
 
         public bool AddVisibleInterestArea(int cameraId)
         {
-            
+            if (m_visibleInterestAreas.Contains(cameraId))
+                return false;
 
+            m_visibleInterestAreas.Add(cameraId);
+            if (m_visibleInterestAreas.Count == 1 && VisibilityChanged != null)
+                VisibilityChanged(this, true);
             return true;
         }
 
@@ -322,18 +329,22 @@ namespace MMO.Client.Unity
 
         public void MakeVisibleToSubscribedInterestAreas()
         {
-           
+            foreach (int cameraId in m_subscribedInterestAreas)
+                AddVisibleInterestArea(cameraId);
         }
 
         public bool RemoveSubscribedInterestArea(int cameraId)
         {
-
-            return true;
+            return m_subscribedInterestAreas.Remove(cameraId);
         }
 
         public bool RemoveVisibleInterestArea(int cameraId)
         {
+            if (!m_visibleInterestAreas.Remove(cameraId))
+                return false;
 
+            if (m_visibleInterestAreas.Count == 0 && VisibilityChanged != null)
+                VisibilityChanged(this, false);
             return true;
         }
 
@@ -447,7 +458,8 @@ namespace MMO.Client.Unity
 
         private void OnMoved(ItemMoved move)
         {
-           
+            PreviousRotation = Rotation;
+            Rotation = move.m_rotation;
         }
     }
 }

@@ -10,14 +10,48 @@ using Xunit;
 namespace MMO.Tests
 {
     /// <summary>
-    /// Plays the reception server for an Rc on the Photon stand-in: it reads what the client sent
-    /// and queues the real answers of 002.
+    /// Plays a server for a client peer on the Photon stand-in: it reads what the client sent and
+    /// queues the real answers of 002, then lets the client pump its peer.
     /// </summary>
-    internal class RcServer : IRcListener
+    internal abstract class TestServer
+    {
+        public Peer Peer;
+        public readonly List<string> Heard = new List<string>();
+
+        protected abstract void Pump();
+
+        public OperationRequest Sent
+        {
+            get { return Peer.SentOperations[Peer.SentOperations.Count - 1]; }
+        }
+
+        public T Request<T>(EType type) where T : OperationData, new()
+        {
+            Assert.Equal((byte)type, Sent.OperationCode);
+            return (T)new T().From(Sent.Parameters);
+        }
+
+        public void Answer(EType type, OperationData response, ReturnCode code = ReturnCode.Ok)
+        {
+            var sent = Sent;
+            Assert.Equal((byte)type, sent.OperationCode);
+            var parameters = response.To();
+            parameters[(byte)OperationEnvData.OperationId] = sent.Parameters[(byte)OperationEnvData.OperationId];
+            Peer.Enqueue(new OperationResponse { OperationCode = sent.OperationCode, ReturnCode = (short)code, Parameters = parameters });
+            Pump();
+        }
+
+        public void Send(Data data)
+        {
+            Peer.Enqueue(new EventData { Code = data.EventDataId, Parameters = data.To() });
+            Pump();
+        }
+    }
+
+    /// <summary>Plays the reception server for an Rc, connected and logged in.</summary>
+    internal class RcServer : TestServer, IRcListener
     {
         public readonly Rc Rc;
-        public readonly Peer Peer;
-        public readonly List<string> Heard = new List<string>();
 
         public RcServer(bool login = true)
         {
@@ -45,30 +79,8 @@ namespace MMO.Tests
             });
         }
 
-        public OperationRequest Sent
+        protected override void Pump()
         {
-            get { return Peer.SentOperations[Peer.SentOperations.Count - 1]; }
-        }
-
-        public T Request<T>(EType type) where T : OperationData, new()
-        {
-            Assert.Equal((byte)type, Sent.OperationCode);
-            return (T)new T().From(Sent.Parameters);
-        }
-
-        public void Answer(EType type, OperationData response, ReturnCode code = ReturnCode.Ok)
-        {
-            var sent = Sent;
-            Assert.Equal((byte)type, sent.OperationCode);
-            var parameters = response.To();
-            parameters[(byte)OperationEnvData.OperationId] = sent.Parameters[(byte)OperationEnvData.OperationId];
-            Peer.Enqueue(new OperationResponse { OperationCode = sent.OperationCode, ReturnCode = (short)code, Parameters = parameters });
-            Rc.Update();
-        }
-
-        public void Send(Data data)
-        {
-            Peer.Enqueue(new EventData { Code = data.EventDataId, Parameters = data.To() });
             Rc.Update();
         }
 

@@ -135,6 +135,9 @@ namespace MMO.Client.Unity.GameStates
 
 			case EDataType.Sv2Cl_DamageInfo:
 				return new EventHandler<Sv2Cl_DamageInfo>(OnEvent_Sv2Cl_DamageInfo);
+
+			case EDataType.ItemSynchPos:
+				return new EventHandler<ItemSynchPos>(OnEvent_ItemSynchPos);
 			}
 			
 			return null;
@@ -428,6 +431,12 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_Sv2Cl_DamageInfo(Sv2Cl_DamageInfo data)
 		{
 			m_game.OnPlayerDamageInfo(data);
+		}
+
+		private void OnEvent_ItemSynchPos(ItemSynchPos data)
+		{
+			if (m_game.Avatar != null)
+				m_game.Avatar.OnItemSynchPos(data);
 		}
 
 		public static string s_strClientLogin;
