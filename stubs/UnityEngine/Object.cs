@@ -46,10 +46,10 @@ namespace UnityEngine
             if (go != null)
             {
                 go.transform.parent = null;
-                foreach (var component in go.m_components.ToArray())
-                    Destroy(component);
                 for (int i = go.transform.childCount - 1; i >= 0; --i)
                     Destroy(go.transform.GetChild(i).gameObject);
+                foreach (var component in go.m_components.Skip(1).ToArray())
+                    Destroy(component);
             }
             var comp = obj as Component;
             if (comp != null)

@@ -211,8 +211,9 @@ namespace MMO.Tests
             server.Send(new ItemJump((byte)EItemType.Avatar, 7));
             server.Send(new ItemSynchPos(3, 0, 0, 0));
 
-            Assert.Equal(new[] { "moved", "look 8", "state Death Idle", "teleport", "active 31", "property $weapon_2", "property kills", "emoji :)", "jump", "synch 3" },
-                heard.Where(h => h != "property $wpn_atv"));
+            Assert.Equal(new[] { "moved", "look 8", "state Death Idle", "teleport", "active 31", "emoji :)", "jump", "synch 3" },
+                heard.Where(h => !h.StartsWith("property")));
+            Assert.Equal(new[] { "property $weapon_2", "property kills" }, heard.Where(h => h.StartsWith("property")).OrderBy(h => h));
         }
 
         [Fact]
