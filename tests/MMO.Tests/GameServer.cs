@@ -47,11 +47,9 @@ namespace MMO.Tests
         }
 
         /// <summary>Weapon 31 shoots bullet 32: 6 bullets, one an attack, 0.5 s cooldown, 2 s reload.</summary>
-        public static void LoadWeapons()
+        public static StaticData.Data.ReplicateTables Weapons()
         {
-            var tables = MMO.DbProxy.StaticDb.Instance.GetReplicationTables();
-            tables.weapon.Clear();
-            tables.bullet.Clear();
+            var tables = new StaticData.Data.ReplicateTables();
             tables.weapon.Add(31, new StaticData.weapon
             {
                 id = new Sql2Cs.Variant<int>(31),
@@ -62,6 +60,18 @@ namespace MMO.Tests
                 reload_time = new Sql2Cs.Variant<float>(2f),
             });
             tables.bullet.Add(32, new StaticData.bullet());
+            return tables;
+        }
+
+        public static void LoadWeapons()
+        {
+            var tables = MMO.DbProxy.StaticDb.Instance.GetReplicationTables();
+            tables.weapon.Clear();
+            tables.bullet.Clear();
+            foreach (var pair in Weapons().weapon)
+                tables.weapon.Add(pair.Key, pair.Value);
+            foreach (var pair in Weapons().bullet)
+                tables.bullet.Add(pair.Key, pair.Value);
         }
 
         public static T Child<T>(Scene scene, int id) where T : SceneObjectWrapper, new()

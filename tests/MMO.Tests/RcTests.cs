@@ -459,18 +459,7 @@ namespace MMO.Tests
         public void UpdateStaticDbFeedsTheWeaponsAndStartSale()
         {
             var server = new RcServer();
-            var tables = new StaticData.Data.ReplicateTables();
-            tables.weapon.Add(31, new StaticData.weapon
-            {
-                id = new Sql2Cs.Variant<int>(31),
-                bullet_id = new Sql2Cs.Variant<int>(32),
-                bullets_count = new Sql2Cs.Variant<int>(6),
-                bullets_per_attack = new Sql2Cs.Variant<int>(1),
-                cooldown = new Sql2Cs.Variant<float>(0.5f),
-                reload_time = new Sql2Cs.Variant<float>(2f),
-            });
-            tables.bullet.Add(32, new StaticData.bullet());
-            server.Send(new Rc2Cl_UpdateStaticDb("2", tables));
+            server.Send(new Rc2Cl_UpdateStaticDb("2", GameServer.Weapons()));
 
             var weapon = new MMO.Client.Unity.Weapon.BaseWeapon(31, null);
             Assert.Equal(6, weapon.MaxBulletsCount);
