@@ -66,11 +66,12 @@ namespace MMO.Tests
         public static void LoadWeapons()
         {
             var tables = MMO.DbProxy.StaticDb.Instance.GetReplicationTables();
+            var weapons = Weapons();
             tables.weapon.Clear();
             tables.bullet.Clear();
-            foreach (var pair in Weapons().weapon)
+            foreach (var pair in weapons.weapon)
                 tables.weapon.Add(pair.Key, pair.Value);
-            foreach (var pair in Weapons().bullet)
+            foreach (var pair in weapons.bullet)
                 tables.bullet.Add(pair.Key, pair.Value);
         }
 
