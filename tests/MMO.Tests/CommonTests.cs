@@ -129,6 +129,8 @@ namespace MMO.Tests
             Assert.Equal(7, props.GetByte("b"));
             Assert.True(props.GetBool("o"));
             Assert.Equal(-1, props.GetInt("missing", -1));
+            Assert.Same(Vec3.ZERO, props.GetVec3("missing"));
+            Assert.Same(Vec4.ZERO, props.GetVec4("missing"));
 
             var back = props.ToHashtable();
             Assert.Equal(7, back.Count);
@@ -190,6 +192,9 @@ namespace MMO.Tests
             Assert.Same(Cell(1, 0), m_grid.GetCell(new Vec3(1.5f, 0, 0.866f)));
             // The first guess is cell (0,0), which does not hold the point; its neighbour does.
             Assert.Same(Cell(1, 0), m_grid.GetCell(new Vec3(1.45f, 0, 0.5f)));
+            // Near the corner that (2,1) shares with (2,2) and (3,1); just past the left edge of (0,0).
+            Assert.Same(Cell(2, 1), m_grid.GetCell(new Vec3(3.45f, 0, 2.51f)));
+            Assert.Null(m_grid.GetCell(new Vec3(-1.05f, 0, 0)));
             Assert.Null(m_grid.GetCell(new Vec3(-5, 0, -5)));
             Assert.Null(m_grid.GetCell(new Vec3(50, 0, 1)));
         }

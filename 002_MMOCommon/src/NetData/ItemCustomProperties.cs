@@ -122,14 +122,16 @@ namespace MMO.Common.NetData
         public Vec4 GetVec4(string name)
         {
             Vec4 val = Vec4.ZERO;
-            m_vec4.TryGetValue(name, out val);
+            if (!m_vec4.TryGetValue(name, out val))
+                val = Vec4.ZERO;
             return val;
         }
 
         public Vec3 GetVec3(string name)
         {
             Vec3 val = Vec3.ZERO;
-            m_vec3.TryGetValue(name, out val);
+            if (!m_vec3.TryGetValue(name, out val))
+                val = Vec3.ZERO;
             return val;
         }
 

@@ -33,17 +33,17 @@ namespace MMO.Common.World.Hex
         }
 
         /// <summary>
-        /// Compares x and z offsets against WorldPos. A z offset over twice m_fVertival is
-        /// rejected. Otherwise a point passes when m_fVertival*dx + m_fHorizontal*dz &lt;=
-        /// 2*m_fVertival*m_fHorizontal. With both set to 1 and dx = dz = 1 the sum is 0, so the
-        /// point counts as inside.
+        /// Compares x and z offsets against WorldPos. A z offset over m_fVertival (the apothem)
+        /// is rejected. Otherwise a point passes when m_fVertival*dx + m_fHorizontal*dz &lt;=
+        /// 2*m_fVertival*m_fHorizontal, the slanted edges of the flat-top hexagon whose half
+        /// width is 2*m_fHorizontal.
         /// </summary>
         public bool IsInside(MMO.Common.Mathv.Vec3 vPoint)
         {
             float fDX = Math.Abs(vPoint.x - WorldPos.x);
             float fDY = Math.Abs(vPoint.z - WorldPos.z);
 
-            if (fDY > m_fVertival * 2)
+            if (fDY > m_fVertival)
                 return false;
 
             float fDD = 2f * m_fVertival * m_fHorizontal - m_fVertival * fDX - m_fHorizontal * fDY;
@@ -303,7 +303,7 @@ namespace MMO.Common.World.Hex
                     vPos.z += fVertival*2;
                     // The saved h becomes Center.y, which ToSerialize writes back, so heights
                     // round-trip.
-                    m_arCells[x, 0, y] = new Cell(vPos + new Mathv.Vec3(0, cell.h, 0), fVertival, fHorizontal, x, y, (ECellType)cell.t);
+                    m_arCells[x, 0, y] = new Cell(vPos + new Mathv.Vec3(0, cell.h, 0), fHorizontal, fVertival, x, y, (ECellType)cell.t);
                 }
                 // Resets z for the next column.
                 vPos.z = -fVertival * 2;
