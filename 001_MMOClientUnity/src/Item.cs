@@ -309,6 +309,8 @@ namespace MMO.Client.Unity
                 return;
             }
 
+            PropertyRevision = iRevision;
+
             foreach (object key in props.Keys)
             {
                 if (m_properties.ContainsKey(key))

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ExitGames.Client.Photon;
@@ -111,14 +110,24 @@ namespace MMO.Tests
             server.Send(Subscribed(9, EItemType.Weapon, 0, new ItemReplicationSnapshot { m_weaponId = 31 }));
             Assert.Equal(31, Assert.IsType<MMO.Client.Unity.Items.Weapon>(game.Items[EItemType.Weapon][9]).DbRecord.id.Value);
 
+            var heard = new List<bool>();
+            foreign.VisibilityChanged = (i, v) => heard.Add(v);
+            server.Send(new ItemProperties((byte)EItemType.Avatar, 7, 4, new ItemCustomProperties()));
+            Assert.Equal(new[] { true }, heard);
             int sent = server.Peer.SentOperations.Count;
-            foreign.OnSetPropertiesFromSv(new Hashtable(), 4);
-            server.Send(Subscribed(7, EItemType.Avatar, 4));
-            Assert.True(foreign.IsVisible);
             server.Send(new ItemSubscribed(7, 2, (byte)EItemType.Avatar, new float[] { 5, 5, 5 }, 10, 9, 0, new ItemReplicationSnapshot()));
             Assert.Equal(5f, foreign.Position.x);
             Assert.Equal(10f, foreign.Rotation);
             Assert.Equal(sent + 1, server.Peer.SentOperations.Count);
+            // A subscribe that carries the revision a change brought is visible at once, unasked.
+            var change = new ItemCustomProperties();
+            change.SetInt("hp", 1);
+            server.Send(new ItemPropertiesChanged((byte)EItemType.Avatar, 7, 6, change));
+            server.Send(new ItemSubscribed(7, 3, (byte)EItemType.Avatar, new float[] { 5, 5, 5 }, 10, 6, 0, new ItemReplicationSnapshot()));
+            Assert.Equal(sent + 1, server.Peer.SentOperations.Count);
+            server.Send(new ItemUnsubscribed(0, 7, (byte)EItemType.Avatar));
+            Assert.True(foreign.IsVisible);
+            Assert.Equal(new[] { true }, heard);
             server.Send(Subscribed(10, EItemType.Avatar, 0, null, 1));
             Assert.True(game.Items[EItemType.Avatar][10].IsMine);
         }
@@ -214,6 +223,14 @@ namespace MMO.Tests
             Assert.Equal(new[] { "moved", "look 8", "state Death Idle", "teleport", "active 31", "emoji :)", "jump", "synch 3" },
                 heard.Where(h => !h.StartsWith("property")));
             Assert.Equal(new[] { "property $weapon_2", "property kills" }, heard.Where(h => h.StartsWith("property")).OrderBy(h => h));
+
+            // The local avatar ignores a change older than the one it holds.
+            var hp = new ItemCustomProperties();
+            hp.SetInt("hp", 500);
+            server.Send(new ItemPropertiesChanged((byte)EItemType.Avatar, 1, 5, hp));
+            hp.SetInt("hp", 999);
+            server.Send(new ItemPropertiesChanged((byte)EItemType.Avatar, 1, 4, hp));
+            Assert.Equal(500, server.Game.Avatar.Property["hp"]);
         }
 
         [Fact]

@@ -472,7 +472,10 @@ namespace MMO.Tests
             server.Send(new Rc2Cl_UpdateStaticDb("3", new StaticData.Data.ReplicateTables()));
             Assert.Null(MMO.DbProxy.StaticDb.Instance.weapon[31]);
 
+            string sale = null;
+            server.Rc.OnStartSales = (token, vehicleId) => sale = token + " " + vehicleId;
             server.Send(new Rc2Cl_StartSale { m_saleToken = "sale", m_vehicleId = 3 });
+            Assert.Equal("sale 3", sale);
             Assert.Equal("sale", server.Rc.SalesInfo.token);
             Assert.Equal(3, server.Rc.SalesInfo.vehicleId);
         }

@@ -347,6 +347,7 @@ namespace MMO.Client.Unity.GameStates
 			if ( m_game.TryGetItem( (EItemType)data.m_itemType, data.m_itemId, out item ) )
 			{
 				item.OnSetPropertiesFromSv( data.m_properties.ToHashtable(), data.m_revisionId );
+				item.MakeVisibleToSubscribedInterestAreas();
 			}
 		}
 		

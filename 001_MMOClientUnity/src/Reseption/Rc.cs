@@ -432,6 +432,8 @@ namespace MMO.Client.Unity.Reseption
             SalesInfo = new SalesInfo();
             SalesInfo.token = data.m_saleToken;
             SalesInfo.vehicleId = data.m_vehicleId;
+            if (OnStartSales != null)
+                OnStartSales(data.m_saleToken, data.m_vehicleId);
         }
 
         private void OnEvent_Rc2Cl_JoinGame(Common.NetData.Rc2Cl_JoinGame data)
