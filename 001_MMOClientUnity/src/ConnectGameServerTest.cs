@@ -46,6 +46,9 @@ namespace MMO.Client.Unity
         /// Disconnects from the game server.
         public void Disconnect()
         {
+            if (m_peer == null)
+                return;
+
             m_peer.Disconnect();
             m_peer.Service();
             m_peer = null;

@@ -19,7 +19,7 @@ namespace MMO.Client.Unity
             {
                 
                 binaryFormatter.Serialize(memory, OSVS);
-                return memory.GetBuffer();
+                return memory.ToArray();
             
             }
         }
@@ -27,6 +27,7 @@ namespace MMO.Client.Unity
         public static object Deserialize(byte[] customobject)
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
+            binaryFormatter.Binder = new LocalGame.CastomSerialization<T>.AllowedTypesBinder();
             using (MemoryStream memory = new MemoryStream(customobject))
             {
 

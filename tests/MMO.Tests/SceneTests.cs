@@ -228,6 +228,11 @@ namespace MMO.Tests
                 Assert.Contains("<value xsi:type=\"Vec3\" x=\"1\" y=\"2\" z=\"3\" />", xml);
                 Assert.Contains("<value xsi:type=\"xsd:float\">9</value>", xml);
                 Assert.Contains("updatable=\"false\"", xml);
+
+                // Without rules nothing is written and the file is kept.
+                server.Scene.m_rules = null;
+                Assert.False(server.Scene.Save(file));
+                Assert.Equal(xml, File.ReadAllText(file));
             }
             finally
             {
@@ -320,6 +325,7 @@ namespace MMO.Tests
             test.Disconnect();
             Assert.Equal(PeerStateValue.Disconnected, peer.PeerState);
             Assert.False(test.RequestOperation(EType.Cl2Sv_TrySpawn, null, null));
+            test.Disconnect();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace MMO.Client.Unity.LocalGame
 			{
 				bf.Serialize( ms, _User );
 				
-				return ms.GetBuffer();
+				return ms.ToArray();
 			}
 		}
 		
@@ -39,7 +39,7 @@ namespace MMO.Client.Unity.LocalGame
 			}
 		}
 		
-		private sealed class AllowedTypesBinder : SerializationBinder
+		internal sealed class AllowedTypesBinder : SerializationBinder
 		{
 			public override Type BindToType( string assemblyName, string typeName )
 			{

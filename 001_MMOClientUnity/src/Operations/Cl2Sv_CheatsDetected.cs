@@ -17,7 +17,7 @@ namespace MMO.Client.Unity.Operations
 		{
 			var requestHandler = new Handler(game);
 			requestHandler.Request.m_itemId = itemId; 
-			requestHandler.Request.m_cheatType = 0;
+			requestHandler.Request.m_cheatType = (byte)eType;
 			requestHandler.Request.m_fPosX = vPos.x;
 			requestHandler.Request.m_fPosY = vPos.y;
 			requestHandler.Request.m_fPosZ = vPos.z;

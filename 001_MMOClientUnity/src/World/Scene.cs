@@ -172,11 +172,14 @@ namespace MMO.Client.Unity.World
 
         public bool Save(string strFileName)
         {
+            SceneSerializeWrapper wrapper = ToSerialize();
+            if (wrapper == null)
+                return false;
+
             using (FileStream file = File.Open(strFileName, FileMode.Create))
             {
                 if (file != null)
                 {
-                    SceneSerializeWrapper wrapper = ToSerialize();
                     Type[]  typeArray = { typeof(MMO.Common.World.SceneObjectId) };
                     XmlSerializer xSer = new XmlSerializer(typeof(SceneSerializeWrapper), typeArray);
                     xSer.Serialize(file, wrapper);
