@@ -40,7 +40,11 @@ namespace MMO.Client.Unity
 
             Dictionary<byte, object> opParam = handler.GetRequest().To();
             opParam[(byte)OperationEnvData.OperationId] = m_iNextOperationId;
-            return m_peer.OpCustom((byte)eType, opParam, bReliable);
+            if (m_peer.OpCustom((byte)eType, opParam, bReliable))
+                return true;
+
+            m_arActiveOperations.Remove(m_iNextOperationId);
+            return false;
         }
 
         #region ServerSide

@@ -534,9 +534,6 @@ namespace MMO.Client.Unity.Reseption
         }
         void OnEvent_Rc2Cl_ChangeItemUpgrade(Rc2Cl_ChangeItemUpgrade data)
         {
-            if (OnChangeItemUpgrade != null)
-                OnChangeItemUpgrade(data);
-
             foreach (var item in Items)
             {
                 if (item.vehicle_id.Value == data.m_vehicleId)
@@ -549,6 +546,9 @@ namespace MMO.Client.Unity.Reseption
                     break;
                 }
             }
+
+            if (OnChangeItemUpgrade != null)
+                OnChangeItemUpgrade(data);
         }
 
         private void OnEvent_Rc2Cl_HaveReward(Rc2Cl_HaveReward data)

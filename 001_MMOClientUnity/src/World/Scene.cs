@@ -121,6 +121,7 @@ namespace MMO.Client.Unity.World
             Item item;
             if (m_arInteractor2Item.TryGetValue(data.m_instanceId, out item ))
             {
+                m_arInteractor2Item.Remove(data.m_instanceId);
                 if (item.RemoveInteractor != null)
                     item.RemoveInteractor(item, data.m_instanceId);
             }

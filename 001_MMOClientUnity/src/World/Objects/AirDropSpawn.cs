@@ -19,6 +19,9 @@ namespace MMO.Client.Unity.World.Objects
         {
             if (iEventId == 0)
             {
+                if (m_dropView != null)
+                    GameObject.Destroy(m_dropView.gameObject);
+
                 m_dropView = GameObject.Instantiate(m_dropViewPref) as Animator;
 
                 m_dropView.transform.parent = transform;

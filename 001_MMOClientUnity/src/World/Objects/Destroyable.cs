@@ -38,8 +38,7 @@ namespace MMO.Client.Unity.World.Objects
 
         protected override void OnPropertyChanged(string strName)
         {
-            if (m_damageEffect != null
-                && strName == "hp")
+            if (strName == "hp")
             {
 				if (m_eDamageAnimMode == EDamageAnimMode.UNDERGROUND)
 				{
@@ -59,7 +58,8 @@ namespace MMO.Client.Unity.World.Objects
 					}
 				}
 				
-                if (!InReplication)
+                if (!InReplication
+                    && m_damageEffect != null)
                 {
                     NetGame.Instance.PoolObjectsFactory.SpawnEffect(m_damageEffect, transform.position, transform.rotation, 4.0f);
                 }

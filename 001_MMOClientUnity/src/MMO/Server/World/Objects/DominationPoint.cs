@@ -52,6 +52,12 @@ namespace MMO.Server.World.Objects
 
         }
 
+        void OnDestroy()
+        {
+            if (m_colorizeMaterial != null)
+                Destroy(m_colorizeMaterial);
+        }
+
         public override void OnSpawnLocalPlayer(Client.Unity.Items.MyItem avatar)
         {
             base.OnSpawnLocalPlayer(avatar);
