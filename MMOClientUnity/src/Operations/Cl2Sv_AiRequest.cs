@@ -25,7 +25,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_fromX = vFrom.x; 
 			requestHandler.Request.m_fromY = vFrom.y; 
 			requestHandler.Request.m_fromZ = vFrom.z;
-			game.RequestOperation((EType)30, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_AiRequest, requestHandler, callback, true);
 
 			return requestHandler;
 		}

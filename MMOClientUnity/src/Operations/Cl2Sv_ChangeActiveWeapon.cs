@@ -16,7 +16,7 @@ namespace MMO.Client.Unity.Operations
 		{
 			var requestHandler = new Handler(game);
 			requestHandler.Request.m_weaponId = weaponId; 
-			game.RequestOperation((EType)53, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_ChangeActiveWeapon, requestHandler, callback, true);
 
 			return requestHandler;
 		}

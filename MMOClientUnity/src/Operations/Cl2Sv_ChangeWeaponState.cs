@@ -18,7 +18,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_weaponId = weaponId; 
 			requestHandler.Request.m_slotId = slotId; 
 			requestHandler.Request.m_state = (byte)state; 
-			game.RequestOperation((EType)34, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_ChangeWeaponState, requestHandler, callback, true);
 
 			return requestHandler;
 		}

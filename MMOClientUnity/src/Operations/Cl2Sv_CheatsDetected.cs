@@ -21,7 +21,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_fPosX = vPos.x;
 			requestHandler.Request.m_fPosY = vPos.y;
 			requestHandler.Request.m_fPosZ = vPos.z;
-			game.RequestOperation((EType)12, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_CheatsDetected, requestHandler, callback, true);
 
 			return requestHandler;
 		}

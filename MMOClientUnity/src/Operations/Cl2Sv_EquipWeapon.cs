@@ -20,7 +20,7 @@ namespace MMO.Client.Unity.Operations
 			var requestHandler = new Handler(game);
 			requestHandler.Request.m_weaponId = weaponId; 
 			requestHandler.Request.m_slotId = slotId; 
-			game.RequestOperation((EType)33, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_EquipWeapon, requestHandler, callback, true);
 
 			return requestHandler;
 		}

@@ -15,7 +15,7 @@ namespace MMO.Client.Unity.Operations
 			Action<IOperationHandler, EOpRet> callback = null)
 		{
 			var requestHandler = new Handler(game);
-			game.RequestOperation((EType)52, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_Jump, requestHandler, callback, true);
 
 			return requestHandler;
 		}

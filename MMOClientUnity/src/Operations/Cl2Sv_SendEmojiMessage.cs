@@ -16,7 +16,7 @@ namespace MMO.Client.Unity.Operations
 		{
 			var requestHandler = new Handler(game);
 			requestHandler.Request.m_emoji = emoji; 
-			game.RequestOperation((EType)38, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_SendEmojiMessage, requestHandler, callback, true);
 
 			return requestHandler;
 		}

@@ -18,7 +18,7 @@ namespace MMO.Client.Unity.Operations
 			var requestHandler = new Handler(game);
 			requestHandler.Request.m_eventId = eventId; 
 			requestHandler.Request.m_params = param; 
-			game.RequestOperation((EType)55, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_SendGameRulesEvent, requestHandler, callback, true);
 
 			return requestHandler;
 		}

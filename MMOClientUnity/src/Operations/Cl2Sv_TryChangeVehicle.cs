@@ -20,7 +20,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_vehicleId = vehicleId; 
 			requestHandler.Request.m_primaryColor = new Vec4(primColor.r, primColor.g, primColor.b, primColor.a); 
 			requestHandler.Request.m_secondaryColor = new Vec4(secColor.r, secColor.g, secColor.b, secColor.a); 
-			game.RequestOperation((EType)35, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_TryChangeVehicle, requestHandler, callback, true);
 
 			return requestHandler;
 		}

@@ -15,7 +15,7 @@ namespace MMO.Client.Unity.Operations
 			Action<IOperationHandler, EOpRet> callback = null)
 		{
 			var requestHandler = new Handler(game);
-			game.RequestOperation((EType)36, requestHandler, callback, true);
+			game.RequestOperation(EType.Cl2Sv_TrySpawn, requestHandler, callback, true);
 
 			return requestHandler;
 		}

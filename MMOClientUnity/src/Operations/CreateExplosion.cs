@@ -23,7 +23,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_bulletItemId = bulletId; 
 			requestHandler.Request.m_targetItemId = targetId; 
 			requestHandler.Request.m_weaponDbId = weaponId; 
-			game.RequestOperation((EType)6, requestHandler, callback, true);
+			game.RequestOperation(EType.CreateExplosion, requestHandler, callback, true);
 
 			return requestHandler;
 		}

@@ -20,7 +20,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_strToken = strToken; 
 			requestHandler.Request.m_parachuteId = parachuteId;
 			requestHandler.Request.m_hatId = hatId;
-			game.RequestOperation((EType)1, requestHandler, callback, true);
+			game.RequestOperation(EType.EnterToWorld, requestHandler, callback, true);
 
 			return requestHandler;
 		}

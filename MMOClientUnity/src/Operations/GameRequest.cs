@@ -19,7 +19,7 @@ namespace MMO.Client.Unity.Operations
 		{
 			var requestHandler = new Handler(rc);
 			requestHandler.Request.m_iVehicleId = iSelectedVehicle; 
-			rc.RequestOperation((EType)9, requestHandler, callback, true);
+			rc.RequestOperation(EType.GameRequest, requestHandler, callback, true);
 
 			return requestHandler;
 		}

@@ -18,7 +18,7 @@ namespace MMO.Client.Unity.Operations
 			requestHandler.Request.m_itemId = item.Id; 
 			requestHandler.Request.m_itemType = (byte)item.Type;
 			requestHandler.Request.m_revision = item.PropertyRevision; 
-			game.RequestOperation((EType)7, requestHandler, callback, true);
+			game.RequestOperation(EType.GetProperties, requestHandler, callback, true);
 
 			return requestHandler;
 		}
