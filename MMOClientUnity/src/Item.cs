@@ -250,7 +250,7 @@ namespace MMO.Client.Unity
             m_type = type;
             m_visibleInterestAreas = new List<int>();
             m_subscribedInterestAreas = new List<int>();
-            PropertyRevision = -1;
+            PropertyRevision = (int)EItemRevisions.INVALID_REVISION;
         }
 
         public bool AddSubscribedInterestArea(int cameraId)

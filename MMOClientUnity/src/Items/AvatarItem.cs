@@ -57,7 +57,7 @@ namespace MMO.Client.Unity.Items
         /// <summary>
         /// Weapons items.
         /// </summary>
-        protected BaseWeapon[] m_currWeapons = new BaseWeapon[8];
+        protected BaseWeapon[] m_currWeapons = new BaseWeapon[Constants.MAX_WEAPONS_COUNT];
 
         #endregion
 

@@ -64,7 +64,7 @@ namespace MMO.Client.Unity.LocalGame
 				
 				Dictionary<Byte, Object> response = responseData.To();
 				
-				response[OP_CODE_PARAM_KEY] = data[OP_CODE_PARAM_KEY];
+				response[OPERATION_ID_PARAM_KEY] = data[OPERATION_ID_PARAM_KEY];
 				
 				return response;
 			}
@@ -79,7 +79,7 @@ namespace MMO.Client.Unity.LocalGame
 		{
 			Dictionary<Byte, Object> fRes = new Dictionary<byte, object>();
 			
-			fRes[OP_CODE_PARAM_KEY] = reqData[OP_CODE_PARAM_KEY];
+			fRes[OPERATION_ID_PARAM_KEY] = reqData[OPERATION_ID_PARAM_KEY];
 			
 			return fRes;
 		}
@@ -88,7 +88,7 @@ namespace MMO.Client.Unity.LocalGame
 		
 		// private
 		
-		private const byte OP_CODE_PARAM_KEY = 254;
+		private const byte OPERATION_ID_PARAM_KEY = (byte)OperationEnvData.OperationId;
 		
 		private	Dictionary<EType, IOperation>	m_arOperations = new Dictionary<EType, IOperation>();
 	}

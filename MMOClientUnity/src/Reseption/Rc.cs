@@ -461,7 +461,7 @@ namespace MMO.Client.Unity.Reseption
             System.DateTime tRealTime = System.DateTime.Now.AddMinutes(iSecondsShift);
             chatMessage.m_strTime = tRealTime.Hour.ToString() + ":" + (tRealTime.Minute < 10 ? ("0" + tRealTime.Minute) : tRealTime.Minute.ToString());
             
-            if (data.m_messageType == 1)
+            if (data.m_messageType == (byte)Common.Operations.EChatMessageType.ePRIVATE)
             {
                 List<SChatMessage> arMessages = null;
                 if (!m_arChatMessages.TryGetValue(data.m_channelId, out arMessages))
@@ -510,12 +510,12 @@ namespace MMO.Client.Unity.Reseption
         {
             if (Group == null)
             {
-                if (data.m_state == 0)
+                if (data.m_state == (byte)EGroupStateCommand.eCREATE_GROUP)
 					Group = new Group(data.m_accId, data.m_name);
             }
             else
             {
-                if (data.m_state == 1)
+                if (data.m_state == (byte)EGroupStateCommand.eDELETE_GROUP)
                 {
 					Group = null;
                 }

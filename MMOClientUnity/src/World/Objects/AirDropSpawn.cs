@@ -17,7 +17,7 @@ namespace MMO.Client.Unity.World.Objects
 
 		public override void HandleEvent(int iEventId, Hashtable param)
         {
-            if (iEventId == 0)
+            if (iEventId == (int)SceneObjectTypes.AirDropSpawn.Events.ON_DROP)
             {
                 if (m_dropView != null)
                     GameObject.Destroy(m_dropView.gameObject);

@@ -30,7 +30,7 @@ namespace MMO.Client.Unity.World.Objects
         
         public override void HandleEvent(int iEventId, Hashtable param)
         {
-            if (iEventId == 0)
+            if (iEventId == (int)SceneObjectTypes.Destroyable.Events.ON_DEATH)
             {
                 OnDeath();
             }
