@@ -389,7 +389,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEventSv2Cl_ShowEmoji( Sv2Cl_ShowEmoji data )
 		{
 			Item item;
-			if ( m_game.TryGetItem( (EItemType)EItemType.Avatar, data.m_itemId, out item ) )
+			if ( m_game.TryGetItem( EItemType.Avatar, data.m_itemId, out item ) )
 			{
                 if (item.OnShowEmoji != null)
 				    item.OnShowEmoji( data.m_emoji );
@@ -399,7 +399,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_ItemJump(ItemJump data)
 		{
 			Item item;
-			if (m_game.TryGetItem((EItemType)EItemType.Avatar, data.m_itemId, out item))
+			if (m_game.TryGetItem(EItemType.Avatar, data.m_itemId, out item))
 			{
                 if (item.onJump != null)
                     item.onJump();
@@ -414,7 +414,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_ItemChangeWeaponInSlot(ItemChangeWeaponInSlot data)
 		{
 			Item item;
-			if (m_game.TryGetItem((EItemType)EItemType.Avatar, data.m_itemId, out item))
+			if (m_game.TryGetItem(EItemType.Avatar, data.m_itemId, out item))
 			{
 				item.ChangeWeaponInSlot(data);
 			}
@@ -423,7 +423,7 @@ namespace MMO.Client.Unity.GameStates
 		private void OnEvent_ItemWeaponChangeState(ItemWeaponChangeState data)
 		{
 			Item item;
-			if (m_game.TryGetItem((EItemType)EItemType.Avatar, data.m_itemId, out item))
+			if (m_game.TryGetItem(EItemType.Avatar, data.m_itemId, out item))
 			{
 				item.ChangeWeaponState(data);
 			}

@@ -90,11 +90,11 @@ namespace MMO.Client.Unity.Items
         {
             if (data.m_weaponId < 0)
             {
-                m_currWeapons[(int)data.m_slot] = null;
+                m_currWeapons[data.m_slot] = null;
             }
             else
             {
-                m_currWeapons[(int)data.m_slot] = new BaseWeapon(data.m_weaponId, this, data.m_bulletsArmed, data.m_bulletsStorage);
+                m_currWeapons[data.m_slot] = new BaseWeapon(data.m_weaponId, this, data.m_bulletsArmed, data.m_bulletsStorage);
             }
 
             if (onChangeWeapon != null)
@@ -105,7 +105,7 @@ namespace MMO.Client.Unity.Items
 
         public override void ChangeWeaponState(ItemWeaponChangeState data)
         {
-            BaseWeapon pWeapon = m_currWeapons[(int)data.m_slot];
+            BaseWeapon pWeapon = m_currWeapons[data.m_slot];
 
             if (pWeapon != null)
                 pWeapon.ChangeState((EWeaponState)data.m_state);

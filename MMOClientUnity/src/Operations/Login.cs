@@ -55,11 +55,11 @@ namespace MMO.Client.Unity.Operations
                         item.id = new Sql2Cs.Variant<int>(kvp.Key);
                         SItemInfo itemInfo = Response.m_vehicles[kvp.Key];
                         item.vehicle_id = new Sql2Cs.Variant<int>(itemInfo.m_vehicleId, itemInfo.m_vehicleId < 0);
-                        item.upgrade_armor = new Sql2Cs.Variant<int>((int)itemInfo.m_upgradeArmor);
-                        item.upgrade_engine = new Sql2Cs.Variant<int>((int)itemInfo.m_upgradeEngine);
-                        item.upgrade_tower = new Sql2Cs.Variant<int>((int)itemInfo.m_upgradeTower);
-                        item.upgrade_track = new Sql2Cs.Variant<int>((int)itemInfo.m_upgradeTrack);
-                        item.upgrade_gun = new Sql2Cs.Variant<int>((int)itemInfo.m_upgradeGun);
+                        item.upgrade_armor = new Sql2Cs.Variant<int>(itemInfo.m_upgradeArmor);
+                        item.upgrade_engine = new Sql2Cs.Variant<int>(itemInfo.m_upgradeEngine);
+                        item.upgrade_tower = new Sql2Cs.Variant<int>(itemInfo.m_upgradeTower);
+                        item.upgrade_track = new Sql2Cs.Variant<int>(itemInfo.m_upgradeTrack);
+                        item.upgrade_gun = new Sql2Cs.Variant<int>(itemInfo.m_upgradeGun);
                         item.weapon_id = new Sql2Cs.Variant<int>(itemInfo.m_weaponId, itemInfo.m_weaponId < 0);
                         item.custom_item_id = new Sql2Cs.Variant<int>(itemInfo.m_customItemId, itemInfo.m_customItemId < 0);
                         m_rc.Items.Add(item);

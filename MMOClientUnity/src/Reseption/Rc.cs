@@ -538,11 +538,11 @@ namespace MMO.Client.Unity.Reseption
             {
                 if (item.vehicle_id.Value == data.m_vehicleId)
                 {
-                    item.upgrade_armor.Value = (int)data.m_upgradeArmor;
-                    item.upgrade_engine.Value = (int)data.m_upgradeEngine;
-                    item.upgrade_gun.Value = (int)data.m_upgradeGun;
-                    item.upgrade_tower.Value = (int)data.m_upgradeTower;
-                    item.upgrade_track.Value = (int)data.m_upgradeTrack;
+                    item.upgrade_armor.Value = data.m_upgradeArmor;
+                    item.upgrade_engine.Value = data.m_upgradeEngine;
+                    item.upgrade_gun.Value = data.m_upgradeGun;
+                    item.upgrade_tower.Value = data.m_upgradeTower;
+                    item.upgrade_track.Value = data.m_upgradeTrack;
                     break;
                 }
             }

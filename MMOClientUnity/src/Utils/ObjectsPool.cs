@@ -259,9 +259,7 @@ namespace MMO.Client.Unity.Utils
 
 		private ObjectInPool IncreasePool(ObjectInPool prefab, List<ObjectInPool> pool)
 		{
-			ObjectInPool outObject = null;
-
-			outObject = UnityEngine.Object.Instantiate(prefab);
+			ObjectInPool outObject = UnityEngine.Object.Instantiate(prefab);
 			outObject.Pool = new WPtr<ObjectsPool>(this);
 			outObject.transform.parent = m_parentForAll;
 			outObject.Used = false;

@@ -153,8 +153,6 @@ namespace MMO.Client.Unity.Weapon
 
             if (response.m_bSuccess)
             {
-                var bulletRecord = StaticDb.Instance.bullet[m_record.bullet_id.Value];
-
                 m_iCurrBulletsCount = response.m_bulletsCount;
                 m_storageBulletsCount = response.m_storateBulletsCount;
 

@@ -200,7 +200,7 @@ namespace MMO.Client.Unity.World
             {
                 Transform child = obj.GetChild(idx);
                 
-                SceneObjectWrapper objTrigger = (SceneObjectWrapper)child.GetComponent<SceneObjectWrapper>();
+                SceneObjectWrapper objTrigger = child.GetComponent<SceneObjectWrapper>();
                 if (objTrigger)
                     AddObject(objTrigger);
                 RegChildsReqursive(child);

@@ -43,19 +43,17 @@ namespace MMO.Client.Unity.World.Rules
         public override void OnGameEnd(MMO.Common.NetData.GameEnd data)
         {
             List<PlayerInfo> infos = new List<PlayerInfo>();
-            foreach (int key in data.m_arAddGolds.Keys)
+            foreach (int avatarItemId in data.m_arAddGolds.Keys)
             {
-                
-                int avatarItemId = (key as int?).Value;
                 Item avatarItem;
                 if (NetGame.Instance.TryGetItem(EItemType.Avatar, avatarItemId, out avatarItem))
                 {
                     PlayerInfo info = new PlayerInfo();
                     info.AvatarId = avatarItem.Id;
-                    info.Kills = (data.m_arKills[avatarItemId] as int?).Value;
-                    info.Deads = (data.m_arDeath[avatarItemId] as int?).Value;
-                    info.Golds = (data.m_arAddGolds[avatarItemId] as int?).Value;
-                    info.Xp = (data.m_arXp[avatarItemId] as int?).Value;
+                    info.Kills = data.m_arKills[avatarItemId];
+                    info.Deads = data.m_arDeath[avatarItemId];
+                    info.Golds = data.m_arAddGolds[avatarItemId];
+                    info.Xp = data.m_arXp[avatarItemId];
                     info.Name = avatarItem.Property[ItemPropertiesName.Name] as string;
                     info.Team = avatarItem.Team;
                     infos.Add(info);
