@@ -212,8 +212,8 @@ namespace MMO.Client.Unity
                 
                 if (m_peer.QueuedIncomingCommands > 5 || m_peer.QueuedOutgoingCommands > 5)
                 {
-                    int nnn = System.Math.Max(m_peer.QueuedIncomingCommands, m_peer.QueuedOutgoingCommands);
-                    for (int i = 0; i < nnn; ++i)
+                    int iQueuedCommands = System.Math.Max(m_peer.QueuedIncomingCommands, m_peer.QueuedOutgoingCommands);
+                    for (int i = 0; i < iQueuedCommands; ++i)
                         m_peer.Service();
                 }
                 

@@ -12,13 +12,13 @@ namespace MMO.Client.Unity
     {
         public static byte[] Serialize(object customobject)
         {
-            T OSVS = (T)customobject;
+            T value = (T)customobject;
             BinaryFormatter binaryFormatter = new BinaryFormatter();
             
             using (MemoryStream memory = new MemoryStream())
             {
                 
-                binaryFormatter.Serialize(memory, OSVS);
+                binaryFormatter.Serialize(memory, value);
                 return memory.ToArray();
             
             }

@@ -41,10 +41,10 @@ namespace MMO.Client.Unity.Items
         {
             get
             {
-                int? nKills = Property[CTF.Property_ItemDeads] as int?;
+                int? nDeaths = Property[CTF.Property_ItemDeads] as int?;
 
-                if (nKills.HasValue)
-                    return nKills.Value;
+                if (nDeaths.HasValue)
+                    return nDeaths.Value;
 
                 return 0;
             }

@@ -16,13 +16,13 @@ namespace MMO.Client.Unity.LocalGame
 	{
 		public static byte[] Serialize( object customobject )
 		{
-			T _User = (T)customobject;
+			T value = (T)customobject;
 			
 			BinaryFormatter bf = new BinaryFormatter();
 			
 			using ( MemoryStream ms = new MemoryStream() )
 			{
-				bf.Serialize( ms, _User );
+				bf.Serialize( ms, value );
 				
 				return ms.ToArray();
 			}

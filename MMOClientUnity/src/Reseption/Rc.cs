@@ -457,8 +457,8 @@ namespace MMO.Client.Unity.Reseption
             chatMessage.m_isVip = data.m_isVip != 0;
 
             System.DateTime tUTCTime = System.DateTime.UtcNow;
-            int iSecondsShift = data.m_time - (tUTCTime.Hour * 60 + tUTCTime.Minute);
-            System.DateTime tRealTime = System.DateTime.Now.AddMinutes(iSecondsShift);
+            int iMinutesShift = data.m_time - (tUTCTime.Hour * 60 + tUTCTime.Minute);
+            System.DateTime tRealTime = System.DateTime.Now.AddMinutes(iMinutesShift);
             chatMessage.m_strTime = tRealTime.Hour.ToString() + ":" + (tRealTime.Minute < 10 ? ("0" + tRealTime.Minute) : tRealTime.Minute.ToString());
             
             if (data.m_messageType == (byte)Common.Operations.EChatMessageType.ePRIVATE)

@@ -147,7 +147,7 @@ namespace MMO.Client.Unity.Weapon
                 onChangeState(oldState);
         }
 
-        private void TryAttack_Response(IOperationHandler handler, EOpRet retCore)
+        private void TryAttack_Response(IOperationHandler handler, EOpRet retCode)
         {
             MMO.Common.Operations.TryAttack.Response response = handler.GetResponse() as MMO.Common.Operations.TryAttack.Response;
 

@@ -56,8 +56,8 @@ namespace MMO.Client.Unity.World
 
                 foreach (object child_id in hash.Keys)
                 {
-                    int? nnn = child_id as int?;
-                    ReplicateObject(nnn.Value, hash[nnn] as Hashtable);
+                    int? iChildId = child_id as int?;
+                    ReplicateObject(iChildId.Value, hash[iChildId] as Hashtable);
                 }
             }
             else
