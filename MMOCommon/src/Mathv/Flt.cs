@@ -19,15 +19,15 @@ namespace MMO.Common.Mathv
         public static float UnPackSByte(sbyte val)
         {
             if (val > 0)
-                return ((float)val) / 127.0f;
-            return ((float)val) / 128.0f;
+                return val / 127.0f;
+            return val / 128.0f;
         }
 
         public static sbyte PackSByte(this float val)
         {
             if (val > 0.0f)
-                return (sbyte)((float)val * 127.0f);
-            return (sbyte)((float)val * 128.0f);
+                return (sbyte)(val * 127.0f);
+            return (sbyte)(val * 128.0f);
         }
     }
 }

@@ -214,9 +214,9 @@ namespace MMO.Common.World.Hex
 
         public ICell GetCell(MMO.Common.Mathv.Vec3 vPoint)
         {
-            // cos(0.5235989689826965) is about 0.866. With CellSize 1, columns are 1.5 apart and
+            // cos(30 degrees) is about 0.866. With CellSize 1, columns are 1.5 apart and
             // rows 1.732, so a local point at (3.2, 2.0) first guesses column 2, row 1.
-            float fapothem = (float)Math.Cos(0.5235989689826965) * CellSize;
+            float fapothem = (float)Math.Cos(30 * Mathv.Const.Deg2Rad) * CellSize;
 
             // The int cast truncates toward zero, so offsets just below 0 still map to index 0.
             int x = (int)(((vPoint.x - Pos.x) / (CellSize * 1.5f)));
@@ -282,7 +282,7 @@ namespace MMO.Common.World.Hex
 
             m_arCells = new Cell[Width, 1, Height];
 
-            float fApothem = (float)Math.Cos(0.5235989689826965) * CellSize;
+            float fApothem = (float)Math.Cos(30 * Mathv.Const.Deg2Rad) * CellSize;
             float fHorizontal = (CellSize * 0.5f);
             float fVertival = fApothem;
 
