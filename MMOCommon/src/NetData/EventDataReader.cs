@@ -35,14 +35,14 @@ namespace MMO.Common.NetData
 
         protected static BoisSerializer GetSerializer(byte eventId, Type type)
         {
-            BoisSerializer serialzier = s_serializers[eventId];
-            if (serialzier != null) return serialzier;
+            BoisSerializer serializer = s_serializers[eventId];
+            if (serializer != null) return serializer;
 
-            serialzier = new BoisSerializer();
-            serialzier.Initialize(new[] { type });
-            s_serializers[eventId] = serialzier;
+            serializer = new BoisSerializer();
+            serializer.Initialize(new[] { type });
+            s_serializers[eventId] = serializer;
 
-            return serialzier;
+            return serializer;
         }
         public static object From(Dictionary<byte, object> netData, byte eventId)
         {

@@ -28,29 +28,29 @@ namespace MMO.Common.NetData
         {
             foreach (var key in table.Keys)
             {
-                var vvv = table[key as string];
-                if (vvv.GetType() == typeof(int))
-                    SetInt(key as string, (vvv as int?).Value);
+                var value = table[key as string];
+                if (value.GetType() == typeof(int))
+                    SetInt(key as string, (value as int?).Value);
                 else
-                if (vvv.GetType() == typeof(float))
-                    SetFloat(key as string, (vvv as float?).Value);
+                if (value.GetType() == typeof(float))
+                    SetFloat(key as string, (value as float?).Value);
                 else
-                if (vvv.GetType() == typeof(string))
-                    SetString(key as string, vvv as string);
+                if (value.GetType() == typeof(string))
+                    SetString(key as string, value as string);
                 else
-                if (vvv.GetType() == typeof(Vec3))
-                    SetVec3(key as string, vvv as Vec3);
+                if (value.GetType() == typeof(Vec3))
+                    SetVec3(key as string, value as Vec3);
                 else
-                if (vvv.GetType() == typeof(Vec4))
-                    SetVec4(key as string, vvv as Vec4);
+                if (value.GetType() == typeof(Vec4))
+                    SetVec4(key as string, value as Vec4);
                 else
-                if (vvv.GetType() == typeof(byte))
-                    SetByte(key as string, (vvv as byte?).Value);
+                if (value.GetType() == typeof(byte))
+                    SetByte(key as string, (value as byte?).Value);
                 else
-                if (vvv.GetType() == typeof(bool))
-                    SetBool(key as string, (vvv as bool?).Value);
+                if (value.GetType() == typeof(bool))
+                    SetBool(key as string, (value as bool?).Value);
                 else
-                    throw new SystemException("unknown property type! TYPE:" + vvv.GetType().Name);
+                    throw new SystemException("unknown property type! TYPE:" + value.GetType().Name);
             }
         }
         public Hashtable ToHashtable()
