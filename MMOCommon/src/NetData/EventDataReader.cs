@@ -15,7 +15,7 @@ namespace MMO.Common.NetData
     /// </summary>
     public class EventDataReader
     {
-        protected static BoisSerializer[] s_serializers = new BoisSerializer[40];
+        protected static BoisSerializer[] s_serializers = new BoisSerializer[(int)EDataType.COUNT];
         protected static Dictionary<byte, Type> s_mapPackId2Type;
 
         static EventDataReader()
